@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Task
+{
+	private TaskType type; 
+	private float condition; 
+}
