@@ -20,7 +20,7 @@ public class UIShowHideAnimCurtain : UIShowHideAnimBase {
             curtain.color = Color.Lerp(allCoverColor, allTransparentColor, timeFlag / animTime);
             if (timeFlag>animTime)
             {
-                state=ShowHideAnimBase.ShowHideAnimState.NULL;
+                state=ShowHideAnimState.NULL;
                 if (onShowAnimOver!=null)
                 {
                     onShowAnimOver(this);
@@ -37,7 +37,7 @@ public class UIShowHideAnimCurtain : UIShowHideAnimBase {
             // After hiding the curtain stays enabled and covering until a show starts.
             if (timeFlag > animTime)
             {
-                state = ShowHideAnimBase.ShowHideAnimState.NULL;
+                state = ShowHideAnimState.NULL;
                 if (onHideAnimOver!=null)
                 {
                     onHideAnimOver(this);

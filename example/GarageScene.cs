@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds the garage scene's objects the way the scene file holds them (placeholder until its issue fills it).
+/// </summary>
+public static class GarageScene
+{
+    public static void build()
+    {
+        EngineHost.beginScene();
+        EngineHost.endScene();
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Does the engine's part of loading a scene: registers the scene builders with the stand-in
+/// engine, loads the chosen scene and runs the frame loop.
+/// Usage: dotnet run --project example -- garage|highway|gunner [frames]
+/// </summary>
+public static class Program
+{
+    public static void registerScenes()
+    {
+        EngineHost.registerScene(1, GarageScene.build);
+        EngineHost.registerScene(2, HighwayScene.build);
+        EngineHost.registerScene(3, GunnerScene.build);
+    }
+
+    public static int Main(string[] args)
+    {
+        string scene = args.Length > 0 ? args[0] : "garage";
+        int frames = args.Length > 1 ? int.Parse(args[1]) : 300;
+        int index = scene == "garage" ? 1 : scene == "highway" ? 2 : scene == "gunner" ? 3 : -1;
+        if (index < 0)
+        {
+            Console.WriteLine("usage: example garage|highway|gunner [frames]");
+            return 1;
+        }
+        registerScenes();
+        Application.LoadLevel(index);
+        EngineHost.run(frames);
+        Console.WriteLine("scene " + Application.loadedLevel + " ran " + Time.frameCount + " frames, " + Time.time.ToString("F1") + " s");
+        return 0;
+    }
+}

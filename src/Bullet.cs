@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class Bullet : MonoBehaviour { public void onCollision(RaycastHit hit) { } }

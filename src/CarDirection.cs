@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum CarDirection { }                                // 4 values, 0..3; names not visible

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class CarProperty { public float health, warnigRange; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public static class GameQuality { public static QualityLevel qualityLevel; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class GameStateController : MonoInstance<GameStateController>

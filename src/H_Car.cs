@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class H_Car : MonoInstance<H_Car>

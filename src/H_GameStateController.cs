@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class H_GameStateController : MonoInstance<H_GameStateController>

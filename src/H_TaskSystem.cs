@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class H_TaskSystem : MonoInstance<H_TaskSystem> { public void onShoot() { } public void onUseHealthBag() { } }

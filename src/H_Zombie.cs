@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class H_Zombie : MonoBehaviour { public bool hasDie; public void onShoot(int damage) { } }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class InfoHintController : MonoInstance<InfoHintController> { public void showFinalWave() { } public void showWaveComing(int waveNumber) { } }

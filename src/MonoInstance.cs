@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class MonoInstance<T> : MonoBehaviour where T : MonoInstance<T>

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class MyJoyStick : MonoBehaviour { public bool isInActiveState; public Vector2 position; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class ObjectBase : MonoBehaviour { public virtual void show() { } }

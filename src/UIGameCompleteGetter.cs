@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class UIGameCompleteGetter : MonoBehaviour { public MyButton btRetry, btNext, btLottery; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class UIGameFailedGetter : MonoBehaviour { public MyButton btExit, btContinue, btRestart; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class UIHeadGetter : MonoBehaviour { public MyButton btBack, btStore; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class UILimitedTimeOfferDialog : UIBase { public static UILimitedTimeOfferDialog instance; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class UILottery : UIBase { public static UILottery instance; public void freeRotate() { } }

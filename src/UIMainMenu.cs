@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class UIMainMenu : UIBase { public static UIMainMenu instance; public UIMainMenuGetter uiGetter; }

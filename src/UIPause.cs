@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class UIPause : UIBase { public static UIPause instance; public UIPauseGetter uiGetter; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class UIPauseGetter : MonoBehaviour { public MyButton btResume, btRestart, btQuit, btOption; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class UIPrepare : UIBase { public static UIPrepare instance; public UIPrepareGetter uiGetter; }

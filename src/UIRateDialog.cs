@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class UIRateDialog : UIBase { public static UIRateDialog instance; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class WeaponProperty { public float damage, rate, magazineSize, amounts, damgeRadius, attackRange, accuracy, controlTime; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class ZombiePathHelper { public Vector3 getEndPos() { return Vector3.zero; } }   // class name is a placeholder
