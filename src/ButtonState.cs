@@ -1,3 +1,5 @@
-using UnityEngine;
-
-public enum ButtonState { Normal }
+public enum ButtonState
+{
+    Normal,
+    Pressed
+}

@@ -29,10 +29,10 @@ public class CameraController : MonoInstance<CameraController> {
     public MyJoyStick joyStick;
     public BacklashSimulator backlashSimulator;
     public AnimationCurve curve;
-    public Regulator timeRegulator;
+    public Regulator timeRegulator = new Regulator();
 
-    Vector2[] preTouchPosList;
-    bool[] isTouchUseFlags;
+    Vector2[] preTouchPosList = new Vector2[11];
+    bool[] isTouchUseFlags = new bool[11];
 
     public bool isLerpRotate = false;
     public float lerpRotateTime;
@@ -497,7 +497,7 @@ public class CameraController : MonoInstance<CameraController> {
 
 
     public Vector3[] angleHorizontalClampList_1;
-    private Vector3[] angleHorizontalClampList_2;
+    public Vector3[] angleHorizontalClampList_2;
     public Vector3[] angleHorizontalClampList_3;
 
     /// <summary>

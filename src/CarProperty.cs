@@ -1,3 +1,5 @@
-using UnityEngine;
-
-public class CarProperty { public float health, warnigRange; }
+public class CarProperty
+{
+    public float health;
+    public float warnigRange;
+}

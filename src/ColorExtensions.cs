@@ -1,3 +1,9 @@
 using UnityEngine;
 
-public static class ColorExtensions { public static Color setAlpha(this Color c, float alpha) { return c; } }  // class name is a placeholder
+public static class ColorExtensions
+{
+    public static Color setAlpha(this Color color, float alpha)
+    {
+        return new Color(color.r, color.g, color.b, alpha);
+    }
+}

@@ -1,3 +1,4 @@
-using UnityEngine;
-
-public static class GameQuality { public static QualityLevel qualityLevel; }
+public static class GameQuality
+{
+    public static QualityLevel qualityLevel = QualityLevel.HIGH;
+}

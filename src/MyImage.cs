@@ -1,3 +1,9 @@
 using UnityEngine;
 
-public class MyImage : UIWidget { public void setTexture(Texture t) { } }          // needs guiTexture/transform (Component)
+public class MyImage : UIWidget
+{
+    public void setTexture(Texture tex)
+    {
+        guiTexture.texture = tex;
+    }
+}

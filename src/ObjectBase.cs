@@ -1,3 +1,12 @@
 using UnityEngine;
 
-public class ObjectBase : MonoBehaviour { public virtual void show() { } }
+/// <summary>
+/// Base of the objects a factory hands out.
+/// </summary>
+public class ObjectBase : MonoBehaviour
+{
+    public virtual void show()
+    {
+        gameObject.SetActiveRecursively(true);
+    }
+}

@@ -1,3 +1,17 @@
-using UnityEngine;
-
-public enum ObjectType { ZOMBIE_L1 = 0, ZOMBIE_L2, ZOMBIE_L3, NONE }
+/// <summary>
+/// Zombie kinds and the pool keys of FactoryController. ZOMBIE_L1 must stay 0.
+/// </summary>
+public enum ObjectType
+{
+    ZOMBIE_L1 = 0,
+    ZOMBIE_L2,
+    ZOMBIE_L3,
+    NONE,
+    PARTICLE_SHOOT_LAND,
+    PARTICLE_BOX_SMASH,
+    H_BULLET,
+    BULLET,
+    UI_BONUS_HINT,
+    H_ZOMBIE_ATTACK,
+    H_ZOMBIE_BONUS
+}

@@ -1,3 +1,9 @@
-using UnityEngine;
-
-public enum QualityLevel { HIGH }
+/// <summary>
+/// Global on purpose: it shadows UnityEngine.QualityLevel for the scripts.
+/// </summary>
+public enum QualityLevel
+{
+    LOW,
+    MEDIUM,
+    HIGH
+}

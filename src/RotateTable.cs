@@ -397,7 +397,7 @@ public class RotateTable : MonoBehaviour
 		bool isSparkPoint = false;
 		if(state == State.HAND_HOLDING)
 		{
-			if(flickSpeedQueue.getSpeed() > 100f)
+			if(Mathf.Abs(flickSpeedQueue.getSpeed()) > 100f)
 				isSparkPoint = true;
 		}
 		else if(state == State.ROTATING)

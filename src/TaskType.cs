@@ -1,3 +1,3 @@
-using UnityEngine;
-
-public enum TaskType { }
+public enum TaskType
+{
+}

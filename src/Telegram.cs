@@ -1,3 +1,6 @@
-using UnityEngine;
-
-public class Telegram { }
+/// <summary>
+/// A message for StateMachine.handleMessage; nothing sends one yet.
+/// </summary>
+public class Telegram
+{
+}

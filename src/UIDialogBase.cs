@@ -1,3 +1,6 @@
-using UnityEngine;
-
-public class UIDialogBase : UIBase { }
+/// <summary>
+/// Base of the dialog screens; whether a dialog opens over the current screen is set by UIBase.isDialog.
+/// </summary>
+public class UIDialogBase : UIBase
+{
+}

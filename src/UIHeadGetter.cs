@@ -1,3 +1,12 @@
 using UnityEngine;
 
-public class UIHeadGetter : MonoBehaviour { public MyButton btBack, btStore; }
+/// <summary>
+/// Scene references for the shared head: back and store buttons, the coin balance and the ad button.
+/// </summary>
+public class UIHeadGetter : MonoBehaviour
+{
+    public MyButton btBack;
+    public MyButton btStore;
+    public GUIText txtMoney;
+    public MyButton btUnityAds;
+}

@@ -1,3 +1,16 @@
-using UnityEngine;
+// Stand-in for the Adunion4Unity ad SDK: ad requests are recorded in Platform.events, no ad shows
+// and no video ever completes.
+public class Adunion4Unity
+{
+    public static Adunion4Unity Instance = new Adunion4Unity();
 
-public class Adunion4Unity { public static Adunion4Unity Instance; public void ShowFullScreenAd(string placementId) { } public void ShowVideoAd(string placementId) { } }
+    public void ShowFullScreenAd(string placementId)
+    {
+        Platform.events.Add("ShowFullScreenAd:" + placementId);
+    }
+
+    public void ShowVideoAd(string placementId)
+    {
+        Platform.events.Add("ShowVideoAd:" + placementId);
+    }
+}

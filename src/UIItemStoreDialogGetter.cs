@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class UIItemStoreDialogGetter : MonoBehaviour { public MyButton btBuy, btBack; public GUIText txtMoney, txtPrice; }

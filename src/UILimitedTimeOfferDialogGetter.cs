@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UILimitedTimeOfferDialogGetter : MonoBehaviour
+{
+    public MyButton btClose;
+}

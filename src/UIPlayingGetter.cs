@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// The gunner HUD layout that UIPlaying loads: health bar, wave progress bars (created behind
+/// killed) and count, the full-screen blood flash with its clip, and the stick.
+/// </summary>
+public class UIPlayingGetter : MonoBehaviour
+{
+    public GUITexture imgHealth;
+    public GUITexture imgWaveCreated;
+    public GUITexture imgWaveKilled;
+    public GUIText txtWave;
+    public GUITexture imgBlood;
+    public MyJoyStick joyStick;
+}

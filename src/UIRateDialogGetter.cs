@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIRateDialogGetter : MonoBehaviour
+{
+    public MyButton btClose;
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: editor attribute (no effect headless).
+using System;
+
+namespace UnityEngine
+{
+    public sealed class AddComponentMenu : Attribute
+    {
+        public AddComponentMenu(string menuName) { }
+    }
+}
