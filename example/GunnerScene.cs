@@ -80,6 +80,7 @@ public static class GunnerScene
         }
 
         cameraCtrl.radar = buildRadar(cam.transform);
+        GunnerScenePart2.build(wave);
         EngineHost.endScene();
     }
 

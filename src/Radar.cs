@@ -10,10 +10,10 @@ public class Radar : MonoInstance<Radar>
 	private float sqrWarnigDistance;
 	public const float zombieNearCarDistance = 4f;
 
-	private float minDistance;
-	private float maxDistance;
+	private float minDistance = 0.1f;
+	private float maxDistance = 0.5f;
 	
-	private Regulator timeRegulator;
+	private Regulator timeRegulator = new Regulator(0.5f);
 	
 	public Transform leftPivot;
 	public Transform allHolder;
@@ -31,16 +31,16 @@ public class Radar : MonoInstance<Radar>
 	public Transform cameraTrans;
 	public Renderer[] renderDirComingFlags;
 	
-	private Zombie[] L1Zombies;
-	private Zombie[] L2Zombies;
-	private Zombie[] L3Zombies;
+	private Zombie[] L1Zombies = new Zombie[4];
+	private Zombie[] L2Zombies = new Zombie[4];
+	private Zombie[] L3Zombies = new Zombie[4];
 		
 	
-	private float[] L1MinSqrDistance;
-	private float[] L2MinSqrDistance;
-	private float[] L3MinSqrDistance;
+	private float[] L1MinSqrDistance = new float[4];
+	private float[] L2MinSqrDistance = new float[4];
+	private float[] L3MinSqrDistance = new float[4];
 	
-	private bool[] dirComingFlags;
+	private bool[] dirComingFlags = new bool[4];
 	
 	private void Awake()
 	{

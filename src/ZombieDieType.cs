@@ -1,3 +1,12 @@
-using UnityEngine;
-
-public enum ZombieDieType { }
+/// <summary>
+/// How a zombie was killed: the damage hook that took its last health.
+/// </summary>
+public enum ZombieDieType
+{
+    SHOOT,
+    EXPLOSION,
+    FLAME_BURN,
+    ELECTRICITY_SHOCK,
+    LASER_HIT,
+    SHOCK_WAVE
+}

@@ -263,11 +263,15 @@ public class GarageTests
     public void playLoadsNextSceneThroughDoor()
     {
         TestGame.load(1);
+        // The highway scene's own tests build it; here only its loading is seen.
+        bool built = false;
+        EngineHost.registerScene(2, () => built = true);
         TestGame.click(carport.btPlay);
         Assert.True(UISwitcher.instance.cameraCurtain.enabled);
         Assert.Equal(1, Application.loadedLevel);
         TestGame.settle(60);
         Assert.Equal(2, Application.loadedLevel);
+        Assert.True(built);
     }
 
     [Fact]

@@ -146,7 +146,7 @@ namespace UnityEngine
             }
             Transform t = go.transform, st = src.transform;
             t.lp = st.lp; t.lr = st.lr; t.ls = st.ls;
-            if (parent != null) t.SetParent(parent, false);
+            if (parent != null) { t._parent = parent; parent.children.Add(t); }
             foreach (Transform child in st.children) cloneObject(child.gameObject, t, map);
             return go;
         }

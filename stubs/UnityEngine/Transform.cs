@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         internal Vector3 lp, ls = Vector3.one;
         internal Quaternion lr = Quaternion.identity;
-        Transform _parent;
+        internal Transform _parent;
         internal readonly List<Transform> children = new List<Transform>();
 
         internal Transform() { }
