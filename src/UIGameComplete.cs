@@ -48,8 +48,9 @@ public class UIGameComplete : UIBase
     {
         base.enableUpdate();
         // Called when the switch into this screen ends (and again when a dialog over it closes); the
-        // clip starts only while the result is still pending.
-        if (!H_GameStateController.instance.hasResultAnimOver && !uiGetter.animResult.isPlaying)
+        // clip starts only on the highway (the gunner has no H_GameStateController) and while the
+        // result is still pending.
+        if (H_GameStateController.instance != null && !H_GameStateController.instance.hasResultAnimOver && !uiGetter.animResult.isPlaying)
         {
             uiGetter.txtMoney.text = "0";
             uiGetter.txtUnlockHint.text = "";
@@ -60,7 +61,7 @@ public class UIGameComplete : UIBase
 
     void Update()
     {
-        if (H_GameStateController.instance.hasResultAnimOver)
+        if (H_GameStateController.instance == null || H_GameStateController.instance.hasResultAnimOver)
             return;
         AnimationState state = uiGetter.animResult[strResultAnim];
         if (uiGetter.animResult.isPlaying)

@@ -60,6 +60,9 @@ public class SettingLotteryTests
         UISwitcher.instance.changeUI(ui);
         TestGame.settle(5);
         Assert.True(g.ojHighwayCtrl.active);
+        GameData.money = 5;
+        TestGame.click(g.btResetData);
+        Assert.Equal(1000, GameData.money);
         TestGame.click(g.btSound);
         TestGame.click(g.btMusic);
         TestGame.click(g.btCtrlButton);
@@ -77,9 +80,6 @@ public class SettingLotteryTests
         Assert.Equal(0.5f, a.audioSound.volume, 3);
         Assert.Equal(0.2f, a.audioMusic.volume, 3);
         Assert.Equal(72f, cam.rotateSensitivity_X, 2);
-        GameData.money = 5;
-        TestGame.click(g.btResetData);
-        Assert.Equal(1000, GameData.money);
         TestGame.click(g.btExit);
         TestGame.settle(5);
         Assert.Same(UILottery.instance, UISwitcher.instance.getCurrentUI(true));
