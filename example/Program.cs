@@ -28,7 +28,8 @@ public static class Program
         registerScenes();
         Application.LoadLevel(index);
         EngineHost.run(frames);
-        Console.WriteLine("scene " + Application.loadedLevel + " ran " + Time.frameCount + " frames, " + Time.time.ToString("F1") + " s");
+        UIBase top = MonoInstance<UISwitcher>.instance != null ? MonoInstance<UISwitcher>.instance.getCurrentUI(true) : null;
+        Console.WriteLine("scene " + Application.loadedLevel + " ran " + Time.frameCount + " frames, " + Time.time.ToString("F1") + " s; screen on top: " + (top != null ? top.name : "none") + "; coins: " + GameData.money);
         return 0;
     }
 }

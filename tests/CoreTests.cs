@@ -99,10 +99,11 @@ public class CoreTests
         f.update(10, 0.1f);
         f.update(20, 0.1f);
         Assert.Equal(150f, f.getSpeed(), 2);
-        // Four slots hold three samples: the first one is dropped.
+        // Four slots hold three samples: the oldest ones are dropped as the ring wraps.
         f.update(30, 0.1f);
         f.update(40, 0.1f);
-        Assert.Equal(300f, f.getSpeed(), 2);
+        f.update(50, 0.1f);
+        Assert.Equal(400f, f.getSpeed(), 2);
         f.reset();
         f.update(5, 0f);
         Assert.Equal(0f, f.getSpeed());
