@@ -60,12 +60,6 @@ public class UIHead : UIBase
         {
             MonoInstance<UISwitcher>.instance.backToLastUI();
         }
-        else if (bt == uiGetter.btUnityAds)
-        {
-            // The platform rewards the player when the video completes.
-            Adunion4Unity.Instance.ShowVideoAd("23");
-            AdVedioCallBack.Instance.SetCallback(new System.Action<string>(Platform.instance.onUnityAdsVideoCompleted));
-        }
     }
 
     /// <summary>
