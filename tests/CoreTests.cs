@@ -139,7 +139,7 @@ public class CoreTests
         // The door closes over A, then opens on B while B's 1.5 s show clip outlasts it.
         sw.changeUI(b);
         EngineHost.run(15);
-        sw.changeUI(c);
+        sw.changeUI(c); // ignored mid-switch
         Assert.True(sw.isUIChanging && UIWidget.isAllIgnoreInput && sw.cameraCurtain.enabled);
         Assert.True(a.uiGetter.gameObject.active && !b.uiGetter.gameObject.active);
         EngineHost.run(20);
