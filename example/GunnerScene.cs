@@ -21,9 +21,8 @@ public static class GunnerScene
         new GameObject("TutorialController").AddComponent<TutorialController>();
         // The level and its waves (part 2 adds the creators); lists start empty as the scene holds them.
         new GameObject("ZombieLevel").AddComponent<ZombieLevel>();
-        new GameObject("ZombieListGetter").AddComponent<ZombieListGetter>().currentZombies = new List<Zombie>();
+        new GameObject("ZombieListGetter").AddComponent<ZombieListGetter>();
         ZombieWave wave = new GameObject("ZombieWave").AddComponent<ZombieWave>();
-        wave.creatorList = new ZombieCreator[0];
         wave.creatorCanLookList = new List<ZombieCreator>();
 
         GameStateController state = new GameObject("GameStateController").AddComponent<GameStateController>();
@@ -37,7 +36,6 @@ public static class GunnerScene
         carInCtrl.carHolder = child("carHolder", carIn.transform, Vector3.zero);
         carInCtrl.weaponHolder = child("weaponHolder", carIn.transform, Vector3.zero);
         carInCtrl.imgBlack = child("imgBlack", carIn.transform, Vector3.zero).gameObject.AddComponent<GUITexture>();
-        carInCtrl.imgBlack.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
         addClips(carInCtrl.imgBlack.gameObject, "img_black_fade:2");
 
         // The camera rig: CameraController turns the main camera, cameraHolder plays the shakes.
@@ -46,11 +44,8 @@ public static class GunnerScene
         CameraController cameraCtrl = cam.gameObject.AddComponent<CameraController>();
         carInCtrl.cameraCtrl = cameraCtrl;
         cameraCtrl.walkSpeed = 5;
-        cameraCtrl.rotateSensitivity_X = 60;
-        cameraCtrl.rotateSensitivity_Y = 15;
         cameraCtrl.angleUpClamp = 30;
         cameraCtrl.angleDownClamp = 20;
-        cameraCtrl.lerpRotateTime = 0.5f;
         cameraCtrl.curveLerpRotate = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
         cameraCtrl.cameraHolder = child("cameraHolder", cam.transform, Vector3.zero);
         addClips(cameraCtrl.cameraHolder.gameObject, "camera_in:1.5", "camera_shake:0.2", "camera_shake_rocket_emit:0.4",

@@ -11,6 +11,7 @@ public static class HighwayScene
     public static H_Road road;
     public static H_RepeatMoveObject roadside;
     public static H_BonusBox[] boxes;
+    public static H_MovableObject billboard;
 
     public static void build()
     {
@@ -91,7 +92,7 @@ public static class HighwayScene
         view.prefab = new GameObject("Tree");
         view.prefab.AddComponent<MeshRenderer>();
         EngineHost.makeAsset(view.prefab);
-        child("Billboard", null, new Vector3(8, 0, 90)).gameObject.AddComponent<H_MovableObject>();
+        billboard = child("Billboard", null, new Vector3(8, 0, 90)).gameObject.AddComponent<H_MovableObject>();
 
         OtherProperty boxProperty = OthersPropertyData.getCareerH_bonusBoxProperty();
         boxes = new H_BonusBox[2];

@@ -47,10 +47,7 @@ public class AudioController : MonoInstance<AudioController>
 
     public void play(AudioType type)
     {
-        if (GameData.isSoundOn)
-        {
-            audioSound.PlayOneShot(clipList[(int)type]);
-        }
+        audioSound.PlayOneShot(clipList[(int)type]);
     }
 
     public void setSoundEnable(bool enable)

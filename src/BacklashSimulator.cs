@@ -8,10 +8,6 @@ public class BacklashSimulator
 {
     public float kickAngle = 1.5f;
     /// <summary>
-    /// The most the kicks can pile up, so a long burst does not climb without end.
-    /// </summary>
-    public float maxBacklashAngle = 6f;
-    /// <summary>
     /// Degrees per second the view settles back by.
     /// </summary>
     public float recoverSpeed = 10f;
@@ -31,7 +27,7 @@ public class BacklashSimulator
     public void onShoot()
     {
         // Only the rise the clamp allowed is owed back, so a kick at the top clamp settles nothing.
-        backlashAngle -= addPitch(-Mathf.Min(kickAngle, maxBacklashAngle - backlashAngle));
+        backlashAngle -= addPitch(-kickAngle);
     }
 
     public void simulate(float deltaTime)

@@ -212,14 +212,10 @@ public static class GameController
     public static void onBuyMoneyPaid(int packIndex)
     {
         int coins = Platform.COINS_ADD[packIndex];
-        // A listening scene credits the coins itself (and shows them), so they are added only once.
+        // The listening scene credits the coins itself and shows them.
         if (onBuyMoney != null)
         {
             onBuyMoney(coins);
-        }
-        else
-        {
-            GameData.money += coins;
         }
         GameData.saveAllData();
     }

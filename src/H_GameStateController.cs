@@ -10,10 +10,9 @@ public class H_GameStateController : MonoInstance<H_GameStateController>
 
     public bool isEndless;
     /// <summary>
-    /// 无尽模式的阶段，决定宝箱的奖励表；每stageDistance米升一级
+    /// 无尽模式的阶段，决定宝箱的奖励表
     /// </summary>
     public int endlessStage;
-    public float stageDistance = 1000;
 
     public bool hasOver, isPauseGame, hasPassedThisLevel, hasResultAnimOver, isShowItemStore;
     //本局拾取的奖励，结束时才加入存档
@@ -43,10 +42,6 @@ public class H_GameStateController : MonoInstance<H_GameStateController>
     void Update()
     {
         stateMachine.update(Time.deltaTime);
-        if (isEndless)
-        {
-            endlessStage = (int)(MonoInstance<H_Taximeter>.instance.distance / stageDistance);
-        }
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             stateMachine.handleBackPress();
@@ -54,11 +49,11 @@ public class H_GameStateController : MonoInstance<H_GameStateController>
     }
 
     /// <summary>
-    /// Home键：应用被切到后台
+    /// Home键：应用被切到后台；a dialog that paused the run stays as it is
     /// </summary>
     void OnApplicationPause(bool pause)
     {
-        if (pause)
+        if (pause && !isPauseGame)
         {
             stateMachine.handleHomePress();
         }
@@ -101,7 +96,6 @@ public class H_GameStateController : MonoInstance<H_GameStateController>
         if (isWin)
         {
             hasPassedThisLevel = true;
-            Platform.flurryEvent_onExitHighway(GameController.getCareerLevel(), true);
             GameController.setCareerLevel(GameController.getCareerLevel() + 1);
             GameData.unlockedMission = Mathf.Max(GameData.unlockedMission, GameController.getCareerLevel());
             stateMachine.changeState(H_GameStateOver.getInstance());
@@ -126,16 +120,20 @@ public class H_GameStateController : MonoInstance<H_GameStateController>
         hasOver = false;
         MonoInstance<H_Car>.instance.healFlag = MonoInstance<H_Car>.instance.property_health;
         MonoInstance<H_Car>.instance.hasDie = false;
-        // The HUD is under the revive dialog; from the failed screen it is switched to again.
-        if (stateMachine.isInState(H_GameStateSaveMe.getInstance()))
+        // The over state has already saved this run's pickups.
+        if (stateMachine.isInState(H_GameStateOver.getInstance()))
         {
-            MonoInstance<UISwitcher>.instance.backToLastUI();
+            moneyAdd = healthBagsAdd = handGrenadeAdd = landmineAdd = 0;
+        }
+        // Back to the HUD under the revive dialog; from the prepare or failed screen it is switched to.
+        UISwitcher switcher = MonoInstance<UISwitcher>.instance;
+        if (switcher.uiList[switcher.uiList.Count - 2] == H_UIPlaying.instance)
+        {
+            switcher.backToLastUI();
         }
         else
         {
-            // The over state has already saved this run's pickups.
-            moneyAdd = healthBagsAdd = handGrenadeAdd = landmineAdd = 0;
-            MonoInstance<UISwitcher>.instance.changeUI(H_UIPlaying.instance);
+            switcher.changeUI(H_UIPlaying.instance);
         }
         stateMachine.changeState(H_GameStatePlaying.getInstance());
         MonoInstance<H_CameraController>.instance.backToOrigin();

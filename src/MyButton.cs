@@ -9,7 +9,6 @@ public class MyButton : UIWidget
     public delegate void ButtonEvent(MyButton bt);
 
     public Texture texNormal;
-    public Texture texPressed;//没有按下贴图时只改变状态
     public ButtonState state;
     public bool isPressed;
 
@@ -108,10 +107,9 @@ public class MyButton : UIWidget
     public void setState(ButtonState newState)
     {
         state = newState;
-        Texture tex = (newState == ButtonState.Pressed && texPressed != null) ? texPressed : texNormal;
-        if (tex != null)
+        if (texNormal != null)
         {
-            guiTexture.texture = tex;
+            guiTexture.texture = texNormal;
         }
     }
 

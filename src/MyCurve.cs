@@ -9,22 +9,18 @@ public class MyCurve
     private const int DEFAULT_SAMPLE_COUNT = 100;
 
     private float[] table;
-    private float startTime;
-    private float timeLength;
-    //为true时时间为归一化时间(0-1)，否则为曲线自身的时间
-    private bool isNormalizedTime;
 
     public MyCurve(AnimationCurve curve) : this(curve, DEFAULT_SAMPLE_COUNT, false)
     {
     }
 
+    // Times are always normalized (0-1) over the curve's keys; the flag stays for RotateTable's call.
     public MyCurve(AnimationCurve curve, int sampleCount, bool isNormalizedTime)
     {
-        this.isNormalizedTime = isNormalizedTime;
         // The table spans the curve's keys; a curve without keys is taken as 0..1.
         int n = curve.length;
-        startTime = n > 0 ? curve[0].time : 0f;
-        timeLength = n > 1 ? curve[n - 1].time - startTime : 1f;
+        float startTime = n > 0 ? curve[0].time : 0f;
+        float timeLength = n > 1 ? curve[n - 1].time - startTime : 1f;
         table = new float[sampleCount + 1];
         for (int i = 0; i <= sampleCount; i++)
         {
@@ -34,15 +30,14 @@ public class MyCurve
 
     public float evaluate(float t)
     {
-        float normalized = isNormalizedTime ? t : (t - startTime) / timeLength;
-        float index = Mathf.Clamp01(normalized) * (table.Length - 1);
+        float index = Mathf.Clamp01(t) * (table.Length - 1);
         int i = Mathf.Min((int)index, table.Length - 2);
         return Mathf.Lerp(table[i], table[i + 1], index - i);
     }
 
     /// <summary>
-    /// The first time at which the curve reaches value, interpolated between samples, so that
-    /// evaluate gives value back there; the end time when it never does.
+    /// The first normalized time at which the curve reaches value, interpolated between samples, so
+    /// that evaluate gives value back there; the end time when it never does.
     /// </summary>
     public float getFirstTimeByValue(float value)
     {
@@ -59,6 +54,6 @@ public class MyCurve
                 break;
             }
         }
-        return isNormalizedTime ? normalized : startTime + normalized * timeLength;
+        return normalized;
     }
 }

@@ -8,10 +8,6 @@ public enum ObjectType
     ZOMBIE_L3,
     NONE,
     PARTICLE_SHOOT_LAND,
-    PARTICLE_BOX_SMASH,
-    H_BULLET,
     BULLET,
-    UI_BONUS_HINT,
-    H_ZOMBIE_ATTACK,
-    H_ZOMBIE_BONUS
+    UI_BONUS_HINT
 }

@@ -103,8 +103,7 @@ public class UILottery : UIBase
     public override void onButtonClick(MyButton bt)
     {
         base.onButtonClick(bt);
-        // Leaving while the wheel turns would lose its prize, so back waits until it is at rest.
-        if (bt == uiGetter.btBack && uiGetter.rotateTable.state == RotateTable.State.STOP)
+        if (bt == uiGetter.btBack)
         {
             MonoInstance<UISwitcher>.instance.backToLastUI();
         }

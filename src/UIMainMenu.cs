@@ -22,23 +22,4 @@ public class UIMainMenu : UIBase
     {
         instance = null;
     }
-
-    protected override MonoBehaviour internalGetUIGetter()
-    {
-        return uiGetter;
-    }
-
-    protected override void internalSetUIGetterNull()
-    {
-        uiGetter = null;
-    }
-
-    protected override void internalCreateUI()
-    {
-        GameObject ui = creator.createUI(transform, prefabName);
-        if (ui != null)
-        {
-            uiGetter = ui.GetComponent<UIMainMenuGetter>();
-        }
-    }
 }

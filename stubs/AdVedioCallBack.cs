@@ -1,15 +1,13 @@
-// Stand-in for the ad SDK's video callback bridge: it keeps the completion callback but never calls
-// it, since no video completes here.
+// Stand-in for the ad SDK's video callback bridge: no video completes here, so the completion
+// callback is never called.
 using System;
 
 public class AdVedioCallBack
 {
     public static AdVedioCallBack Instance = new AdVedioCallBack();
 
-    public Action<string> callback;
-
     public void SetCallback(Action<string> onCompleted)
     {
-        callback = onCompleted;
+        // No video completes in the stand-in, so the callback is not kept.
     }
 }

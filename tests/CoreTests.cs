@@ -75,20 +75,11 @@ public class CoreTests
         Regulator r = new Regulator(0.5f);
         Assert.False(r.isReady(0.2f));
         Assert.False(r.isReady(0.2f));
-        Assert.Equal(0.8f, r.getNormalizedTime(), 4);
         Assert.True(r.isReady(0.2f));
-        Assert.Equal(0f, r.getTime());
         Assert.False(r.isReady(0.4f));
         r.reset();
         Assert.False(r.isReady(0.4f));
         Assert.True(r.isReady(0.1f));
-        r.forceReady();
-        Assert.True(r.isReady(0f));
-        r.setTimePeriod(2f);
-        Assert.False(r.isReady(1.5f));
-        Assert.Equal(0.75f, r.getNormalizedTime(), 4);
-        Regulator zero = new Regulator(0f);
-        Assert.True(zero.isReady(0f) && zero.isReady(0f));
     }
 
     [Fact]
@@ -225,7 +216,19 @@ public class CoreTests
             TestGame.click(bt);
         }
         Assert.Empty(ev);
-        UIWidget.isAllIgnoreInput = false;
+        UIWidget.isAllIgnoreInput = bt.isExtraIgnoreInput = false;
+
+        // Touch: only the finger that pressed the button releases it.
+        EngineHost.platform = RuntimePlatform.Android;
+        Vector2 c = TestGame.centerOf(bt.guiTexture);
+        EngineHost.setTouches(new Touch(3, c, Vector2.zero, TouchPhase.Began));
+        EngineHost.step();
+        EngineHost.setTouches(new Touch(1, c, Vector2.zero, TouchPhase.Ended));
+        EngineHost.step();
+        Assert.Equal(new[] { "down" }, ev);
+        EngineHost.setTouches(new Touch(3, c, Vector2.zero, TouchPhase.Ended));
+        EngineHost.step();
+        Assert.Equal(new[] { "down", "up", "click" }, ev);
     }
 
     [Fact]

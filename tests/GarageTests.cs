@@ -54,6 +54,7 @@ public class GarageTests
         EngineHost.run(2);
 
         Assert.Equal("2345", head.txtMoney.text);
+        Assert.False(head.btUnityAds.gameObject.active);
         P_GameStateController state = P_GameStateController.instance;
         Assert.Same(state.carSwitcher.prefabList[1], state.carSwitcher.currentShow);
         Assert.Same(state.gunSwitcher.prefabList[2], state.gunSwitcher.currentShow);
@@ -213,7 +214,6 @@ public class GarageTests
 
         Platform.billingPaysForTest = true;
         TestGame.click(store.btBuyList[2]);
-        Platform.billingPaysForTest = false;
         Assert.Equal(1000 + Platform.COINS_ADD[2], GameData.money);
         Assert.Equal((1000 + Platform.COINS_ADD[2]).ToString(), head.txtMoney.text);
 
@@ -287,7 +287,6 @@ public class GarageTests
         Assert.Equal(1000, GameData.money);
 
         TestGame.click(P_UIVideoCheckDialog.instance.uiGetter.btOk);
-        GameController.isUnityAds = false;
         Assert.Same(P_UIVideoCheckDialog.instance.uiGetter.btOk, clicked);
         TestGame.settle(5);
         Assert.Same(P_UICarport.instance, top);

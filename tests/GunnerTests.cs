@@ -39,6 +39,12 @@ public class GunnerTests
         }
     }
 
+    static void touch(int id, float x, float y, TouchPhase phase)
+    {
+        EngineHost.setTouches(new Touch(id, new Vector2(x, y), Vector2.zero, phase));
+        EngineHost.step();
+    }
+
     static void assertAngles(float x, float y, Transform t)
     {
         Assert.Equal(0, Mathf.DeltaAngle(x, t.eulerAngles.x), 2);
@@ -99,7 +105,7 @@ public class GunnerTests
             s.canLookDirections = new CarDirection[] { CarDirection.RIGHT, CarDirection.BACK };
         });
         assertAngles(0, 90, cam.transform);
-        // 200 dpi on desktop: 20 px is 0.1 inch, times 60 is 6 degrees; 100 px down pitches 7.5.
+        // The saved sensitivity 0.5 is 60 and 15 per inch; at 200 dpi 20 px turns 6, 100 px down 7.5.
         EngineHost.setMousePosition(new Vector3(400, 240, 0));
         EngineHost.setMouseButton(1, true);
         EngineHost.step();
@@ -112,37 +118,38 @@ public class GunnerTests
         assertAngles(330, 45, cam.transform);
         Assert.False(cam.isPosCanHitWhenClampAngle(Vector3.forward));
         Assert.True(cam.isPosCanHitWhenClampAngle(Vector3.back));
-        EngineHost.setMouseButton(1, false);
+        // One look direction allows 45 degrees each side, three allow 135.
+        cam.setStartRotation(CarDirection.LEFT, 1);
+        drag(-200, 0, 8);
+        assertAngles(0, 225, cam.transform);
+        cam.setStartRotation(CarDirection.LEFT, 3);
+        drag(200, 0, 15);
+        assertAngles(0, 45, cam.transform);
         cam.startLerpRotate(0.5f);
         EngineHost.run(20);
-        assertAngles(0, 90, cam.transform);
+        assertAngles(0, 270, cam.transform);
 
         cam.setSensitivity(1);
-        EngineHost.setMouseButton(1, true);
-        EngineHost.step();
         drag(20, 0);
-        assertAngles(0, 99, cam.transform);
-        EngineHost.setMouseButton(1, false);
+        assertAngles(0, 279, cam.transform);
 
-        // The HUD stick, centred at (96, 96) with half size 60, walks the camera forward.
-        EngineHost.setMousePosition(new Vector3(96, 150, 0));
-        EngineHost.setMouseButton(0, true);
-        EngineHost.run(10);
-        Assert.True(cam.transform.position.x > 1.4f);
-        EngineHost.setMouseButton(0, false);
-
-        // Touch (dpi read at Start stays 200): finger 0 starts on the stick and is locked; finger 1
-        // turns 20 px, 9 degrees.
+        // Touch (dpi read at Start stays 200): finger 0 starts on the HUD stick (centre 96, 96, half
+        // size 60), walks with it and is locked; finger 1 turns 20 px, 9 degrees.
         EngineHost.platform = RuntimePlatform.IPhonePlayer;
         EngineHost.setTouches(new Touch(0, new Vector2(96, 96), Vector2.zero, TouchPhase.Began), new Touch(1, new Vector2(500, 240), Vector2.zero, TouchPhase.Began));
         EngineHost.step();
         EngineHost.setTouches(new Touch(0, new Vector2(136, 96), Vector2.zero, TouchPhase.Moved), new Touch(1, new Vector2(520, 240), Vector2.zero, TouchPhase.Moved));
         EngineHost.step();
-        assertAngles(0, 108, cam.transform);
+        assertAngles(0, 288, cam.transform);
+        Assert.True(cam.transform.position.z > 0.1f);
+        // Released, finger 0 is free: pressed again off the widgets it turns the camera.
+        touch(0, 136, 96, TouchPhase.Ended);
+        touch(0, 300, 240, TouchPhase.Began);
+        touch(0, 320, 240, TouchPhase.Moved);
+        assertAngles(0, 297, cam.transform);
         state.isPauseGame = true;
-        EngineHost.setTouches(new Touch(1, new Vector2(600, 240), Vector2.zero, TouchPhase.Moved));
-        EngineHost.step();
-        assertAngles(0, 108, cam.transform);
+        touch(0, 400, 240, TouchPhase.Moved);
+        assertAngles(0, 297, cam.transform);
     }
 
     [Fact]
@@ -166,14 +173,14 @@ public class GunnerTests
         cam.shake();
         Assert.True(holder.IsPlaying("camera_shake"));
 
-        // Each shot kicks 1.5 degrees up, at most 6 in all, and settles at 10 degrees a second.
+        // Each shot kicks 1.5 degrees up and it settles at 10 degrees a second.
         for (int i = 0; i < 5; i++)
         {
             cam.simulateBacklash();
         }
-        assertAngles(354, 0, cam.transform);
+        assertAngles(352.5f, 0, cam.transform);
         EngineHost.run(10);
-        assertAngles(-8 / 3f, 0, cam.transform);
+        assertAngles(-25 / 6f, 0, cam.transform);
         EngineHost.run(20);
         assertAngles(0, 0, cam.transform);
         // One degree below the up clamp of 30 only one degree of kick fits, and only that settles.
@@ -208,6 +215,9 @@ public class GunnerTests
         car.onAttacked(10);
         Assert.True(car.hasDie && GameStateController.instance.hasOver && car.healFlag == 0);
         Assert.True(cam.cameraHolder.animation.IsPlaying("camera_car_die"));
+        EngineHost.setMouseButton(1, true);
+        drag(20, -100, 2);
+        assertAngles(0, 0, cam.transform);
         TestGame.settle(30);
         Assert.Same(UIGameFailed.instance, top);
         car.reset();
@@ -224,13 +234,24 @@ public class GunnerTests
         GameStateController state = play();
         GameController.setCareerLevel(3);
         GameData.unlockedMission = 2;
+        // The stick walks the camera forward until a win with the first wave's creator mid-task;
+        // then nothing moves any more.
+        EngineHost.setMousePosition(new Vector3(96, 150, 0));
+        EngineHost.setMouseButton(0, true);
+        EngineHost.run(10);
+        Assert.True(cam.transform.position.z > 1.4f);
+        Zombie zombie = ZombieListGetter.instance.currentZombies[0];
         state.onGameOver(true);
         state.onGameOver(false);
+        Vector3 camPos = cam.transform.position, zombiePos = zombie.transform.position;
         Car.instance.onAttacked(50);
         Assert.Equal(Car.instance.property_health, Car.instance.healFlag);
         Assert.False(cam.cameraHolder.animation.IsPlaying("camera_car_die"));
-        TestGame.settle(30);
+        TestGame.settle(70);
         Assert.Same(UIGameComplete.instance, top);
+        Assert.True(cam.transform.position == camPos && zombie.transform.position == zombiePos);
+        Assert.Single(ZombieListGetter.instance.currentZombies);
+        EngineHost.setMouseButton(0, false);
         EngineHost.reloadPlayerPrefs();
         GameData.loadAllData();
         Assert.Equal(4, GameController.getCareerLevel());

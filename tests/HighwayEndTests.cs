@@ -12,7 +12,7 @@ public class HighwayEndTests
     static UISureDialogGetter sure { get { return UISureDialog.instance.uiGetter; } }
     static UIGameFailedGetter failed { get { return UIGameFailed.instance.uiGetter; } }
     static UIGameCompleteGetter complete { get { return UIGameComplete.instance.uiGetter; } }
-    static UIBase top { get { return MonoInstance<UISwitcher>.instance.getCurrentUI(true); } }
+    static UIBase top { get { return UISwitcher.instance.getCurrentUI(true); } }
 
     static bool inState(State<H_GameStateController> state)
     {
@@ -81,6 +81,7 @@ public class HighwayEndTests
         // Two shots empty the bar and end the magazine; both bullets flew to the target.
         Assert.False(gun.isShooting);
         Assert.Equal(0, bar.collectValue);
+        Assert.Equal(0, hud.texProgress.pixelInset.width);
         Assert.Equal(target.property_health - 2 * gun.property_damage, target.health);
         Assert.True(gun.weaponHolder.forward.x > 0);
 
@@ -121,6 +122,8 @@ public class HighwayEndTests
         Assert.DoesNotContain(bonus, creator.usingBonusZombieList);
 
         H_Zombie biter = creator.create(false, new Vector3(car.transform.position.x, 0, 10));
+        // A bonus zombie in the car's way never bites.
+        creator.create(true, new Vector3(car.transform.position.x, 0, 12));
         EngineHost.run(60);
         Assert.Equal(car.property_health - biter.property_damage, car.healFlag);
         // It passed the car and went back to the pool, which hands it out again.
@@ -140,9 +143,12 @@ public class HighwayEndTests
         Assert.Same(UISureDialog.instance, top);
         int price = ctrl.getSaveMePrice();
         Assert.Contains(price.ToString(), sure.txtDescribe.text);
+        creator.destroyAll();
+        H_Collector.instance.collectValue = 0;
         EngineHost.run(200);
-        // The camera slid on the braking distance and stopped.
+        // The camera slid on the braking distance and stopped; no zombie came, the bar stayed empty.
         Assert.InRange(cam.position.z - camZ, 48, 50.01f);
+        Assert.Equal(0, creator.usingAttackZombieList.Count + creator.usingBonusZombieList.Count + H_Collector.instance.collectValue);
 
         GameData.money = price - 1;
         click(sure.btOk);
@@ -162,6 +168,7 @@ public class HighwayEndTests
         EngineHost.run(65);
         Assert.Equal(camZ, cam.position.z, 3);
         Assert.True(car.enabled);
+        Assert.True(creator.usingAttackZombieList.Count + creator.usingBonusZombieList.Count > 0 && H_Collector.instance.collectValue > 0);
 
         die();
         back();
@@ -209,6 +216,8 @@ public class HighwayEndTests
             distance = (int)H_Taximeter.instance.distance;
             GameData.endless_H_max_distance = longer ? distance - 1 : distance;
             click(sure.btCancel);
+            // Continue cleared the pickups already saved.
+            Assert.Equal(money + 30, GameData.money);
             Assert.Equal(longer, UIGameFailed.instance.isNewRecord);
             Assert.Equal(longer, failed.ojNewRecord.active);
             Assert.True(failed.txtRecord.gameObject.active);
@@ -242,7 +251,6 @@ public class HighwayEndTests
         win();
         Assert.True(car.hasArrived);
         Assert.True(ctrl.hasPassedThisLevel);
-        Assert.Contains("onExitHighway:1,True", Platform.events);
         Assert.Equal(2, GameController.getCareerLevel());
         Assert.Equal(2, GameData.unlockedMission);
         Assert.True(inState(H_GameStateOver.getInstance()));

@@ -7,8 +7,14 @@ using Xunit;
 public class HighwayTests
 {
     static H_GameStateController ctrl { get { return H_GameStateController.instance; } }
+    static H_Car car { get { return H_Car.instance; } }
     static H_UIPlayingGetter hud { get { return H_UIPlaying.instance.uiGetter; } }
-    static UIBase top { get { return MonoInstance<UISwitcher>.instance.getCurrentUI(true); } }
+    static UIBase top { get { return UISwitcher.instance.getCurrentUI(true); } }
+
+    static bool inState(State<H_GameStateController> state)
+    {
+        return ctrl.stateMachine.isInState(state);
+    }
 
     static void load()
     {
@@ -42,50 +48,56 @@ public class HighwayTests
     public void prepareThenPlayOrDirectToResult()
     {
         load();
-        Assert.True(ctrl.stateMachine.isInState(H_GameStatePrepare.getInstance()));
+        Assert.True(inState(H_GameStatePrepare.getInstance()));
         Assert.Same(UIPrepare.instance, top);
-        Assert.False(H_Car.instance.enabled);
+        Assert.False(car.enabled);
         Assert.Equal(0, H_Car.speed_Z);
         click(UIPrepare.instance.uiGetter.btPlay);
-        Assert.True(ctrl.stateMachine.isInState(H_GameStatePlaying.getInstance()));
+        Assert.True(inState(H_GameStatePlaying.getInstance()));
         Assert.Same(H_UIPlaying.instance, top);
-        Assert.True(H_Car.instance.enabled);
+        Assert.True(car.enabled);
         Assert.True(H_Car.speed_Z > 0);
 
-        foreach (bool win in new[] { false, true })
+        foreach (bool win in new[] { true, false })
         {
             load();
             GameController.isDirectToOver = true;
             GameController.isDirectToOver_Win = win;
             click(UIPrepare.instance.uiGetter.btPlay);
-            Assert.True(ctrl.stateMachine.isInState(win ? (State<H_GameStateController>)H_GameStateOver.getInstance() : H_GameStateSaveMe.getInstance()));
+            Assert.True(inState(win ? (State<H_GameStateController>)H_GameStateOver.getInstance() : H_GameStateSaveMe.getInstance()));
+            Assert.Same(win ? (UIBase)UIGameComplete.instance : UISureDialog.instance, top);
         }
         GameController.isDirectToOver = false;
+        // A revive there brings up the HUD, not the prepare screen under the dialog.
+        click(UISureDialog.instance.uiGetter.btOk);
+        Assert.Same(H_UIPlaying.instance, top);
     }
 
     [Fact]
     public void driveScrollsWrapsAndSteers()
     {
         play();
-        GameObject particle = MonoInstance<FactoryController>.instance.create(ObjectType.PARTICLE_SHOOT_LAND, new Vector3(0, 0, -20));
+        GameObject particle = FactoryController.instance.create(ObjectType.PARTICLE_SHOOT_LAND, new Vector3(0, 0, -20));
         EngineHost.run(45);
         H_Road road = HighwayScene.road;
         // The first part passed the bottom and went ahead of the last; the second scrolled by the distance.
         Assert.Equal(1, road.index);
         Assert.Equal(road.roadParts[4].position.z + 20, road.roadParts[0].position.z, 3);
-        Assert.Equal(10 - road.roadParts[1].position.z, MonoInstance<H_Taximeter>.instance.distance, 3);
+        Assert.Equal(10 - road.roadParts[1].position.z, H_Taximeter.instance.distance, 3);
         Assert.Equal(1, HighwayScene.roadside.index);
         Assert.False(particle.active);
-        Assert.Same(particle, MonoInstance<FactoryController>.instance.create(ObjectType.PARTICLE_SHOOT_LAND, Vector3.zero));
+        Assert.Same(particle, FactoryController.instance.create(ObjectType.PARTICLE_SHOOT_LAND, Vector3.zero));
+        Assert.Equal(90 - H_Taximeter.instance.distance, HighwayScene.billboard.transform.position.z, 3);
+        Assert.True(car.forwardWheels[0].forward.y != 0 && car.backWheels[1].forward.y != 0);
 
         EngineHost.setMousePosition(TestGame.centerOf(hud.btLeft.guiTexture));
         EngineHost.setMouseButton(0, true);
         EngineHost.run(30);
-        Assert.Equal(-3.5f, H_Car.instance.transform.position.x, 3);
+        Assert.Equal(-3.5f, car.transform.position.x, 3);
         Assert.True(Camera.main.transform.parent.localPosition.x < -2);
         EngineHost.setMouseButton(0, false);
         EngineHost.run(2);
-        Assert.False(H_Car.instance.isLeftBtDown);
+        Assert.False(car.isLeftBtDown);
 
         SceneStaticView view = HighwayScene.roadside.GetComponent<SceneStaticView>();
         Assert.Same(view.posList[3], view.ojs[3].transform.parent);
@@ -99,7 +111,6 @@ public class HighwayTests
     public void boostSpendsChargeOrSellsIt()
     {
         play();
-        H_Car car = H_Car.instance;
         EngineHost.run(60);
         click(hud.btSpeedUp);
         EngineHost.run(30);
@@ -137,7 +148,6 @@ public class HighwayTests
     public void healthBagHealsOrOpensItemStore()
     {
         play();
-        H_Car car = H_Car.instance;
         ctrl.healthBagsAdd = 2;
         car.healFlag = 30;
         click(hud.btHealthAdd);
@@ -151,10 +161,13 @@ public class HighwayTests
         click(hud.btHealthAdd);
         Assert.Same(UIItemStoreDialog.instance, top);
         Assert.True(ctrl.isShowItemStore && ctrl.isPauseGame);
+        // An application pause leaves the paused run under the dialog as it is.
+        EngineHost.sendMessageToAll("OnApplicationPause", true);
+        Assert.True(inState(H_GameStatePlaying.getInstance()));
         click(UIItemStoreDialog.instance.uiGetter.btBuy);
         Assert.Equal(1, GameData.healthBags);
         Assert.Equal(1000 - UIItemStoreDialog.instance.healthBagPrice, GameData.money);
-        back();
+        click(UIItemStoreDialog.instance.uiGetter.btBack);
         Assert.Same(H_UIPlaying.instance, top);
         Assert.False(ctrl.isShowItemStore || ctrl.isPauseGame);
         Assert.Equal(1, Time.timeScale);
@@ -166,19 +179,19 @@ public class HighwayTests
         play();
         H_BonusBox box = HighwayScene.boxes[0];
         box.show(new Vector3(0, 0.5f, 8));
-        // Only hand grenades can be rolled, two of them.
-        box.bonusProbabilityList = new float[] { 0, 0, 1, 0 };
-        box.bonusCountRangeList = new Vector2[] { Vector2.zero, Vector2.zero, new Vector2(2, 2), Vector2.zero };
+        // Health bags or hand grenades, one or two: the fixed seed rolls two health bags.
+        box.bonusProbabilityList = new float[] { 0, 3, 1, 0 };
+        box.bonusCountRangeList = new Vector2[] { Vector2.zero, new Vector2(1, 2), new Vector2(1, 2), Vector2.zero };
         EngineHost.run(20);
         Assert.False(box.renderer.enabled);
         Assert.True(box.particleSmash.isPlaying);
-        Assert.Equal("BOX_SMASH", MonoInstance<AudioController>.instance.audioSound.lastOneShot);
-        Assert.Equal(2, ctrl.handGrenadeAdd);
-        Assert.Equal(0, ctrl.moneyAdd + ctrl.healthBagsAdd + ctrl.landmineAdd);
+        Assert.Equal("BOX_SMASH", AudioController.instance.audioSound.lastOneShot);
+        Assert.Equal(2, ctrl.healthBagsAdd);
+        Assert.Equal(0, ctrl.moneyAdd + ctrl.handGrenadeAdd + ctrl.landmineAdd);
         // The hint went back to its pool, so the next one is the same object.
         EngineHost.run(40);
-        UIBonusHint hint = MonoInstance<FactoryController>.instance.create(ObjectType.UI_BONUS_HINT, Vector3.zero).GetComponent<UIBonusHint>();
-        Assert.Equal(BonusType.HAND_GRENADE, hint.bonusType);
+        UIBonusHint hint = FactoryController.instance.create(ObjectType.UI_BONUS_HINT, Vector3.zero).GetComponent<UIBonusHint>();
+        Assert.Equal(BonusType.HEALTH_BAG, hint.bonusType);
         Assert.Equal("+2", hint.txtAdd.text);
     }
 
@@ -188,22 +201,26 @@ public class HighwayTests
         play();
         Platform.events.Clear();
         click(hud.btPause);
-        Assert.True(ctrl.stateMachine.isInState(H_GameStatePause.getInstance()));
+        Assert.True(inState(H_GameStatePause.getInstance()));
         Assert.Same(UIPause.instance, top);
         Assert.Contains("ShowFullScreenAd:14", Platform.events);
         Assert.Equal(0, Time.timeScale);
-        Assert.False(H_Car.instance.enabled);
-        Assert.Equal("GAME_PAUSE_RESUME", MonoInstance<AudioController>.instance.audioSound.lastOneShot);
+        Assert.False(car.enabled);
+        Assert.Equal("GAME_PAUSE_RESUME", AudioController.instance.audioSound.lastOneShot);
         GameData.money = 777;
+        // Tilt steering chosen in the settings applies on resume.
+        GameData.isGravityCtrl = true;
+        EngineHost.setAcceleration(new Vector3(1, 0, 0));
         click(UIPause.instance.uiGetter.btResume);
-        Assert.True(ctrl.stateMachine.isInState(H_GameStatePlaying.getInstance()));
+        Assert.True(inState(H_GameStatePlaying.getInstance()));
         Assert.Same(H_UIPlaying.instance, top);
         Assert.Equal(1, Time.timeScale);
-        Assert.True(H_Car.instance.enabled);
+        Assert.True(car.enabled);
         Assert.Equal(777, PlayerPrefs.GetInt("money"));
+        Assert.True(car.transform.position.x > 0);
 
         back();
-        Assert.True(ctrl.stateMachine.isInState(H_GameStatePause.getInstance()));
+        Assert.True(inState(H_GameStatePause.getInstance()));
         click(UIPause.instance.uiGetter.btOption);
         Assert.Same(UISetting.instance, top);
         Assert.Equal(UISetting.ShowState.HIGHWAY_SETTING, UISetting.instance.showState);
@@ -216,7 +233,7 @@ public class HighwayTests
         play();
         EngineHost.sendMessageToAll("OnApplicationPause", true);
         EngineHost.run(3);
-        Assert.True(ctrl.stateMachine.isInState(H_GameStatePause.getInstance()));
+        Assert.True(inState(H_GameStatePause.getInstance()));
         click(UIPause.instance.uiGetter.btRestart);
         EngineHost.run(40);
         Assert.Equal(1, Application.loadedLevel);

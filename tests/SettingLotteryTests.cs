@@ -121,11 +121,19 @@ public class SettingLotteryTests
     {
         scene();
         UILottery ui = UILottery.instance;
-        ui.freeRotate();
         open(UISetting.instance, ui);
         RotateTable table = ui.uiGetter.rotateTable;
         AudioSource sound = AudioController.instance.audioRotateTable;
+        float angle = table.tableHolder.localEulerAngles.y;
+        Assert.Equal((RotateTable.State.STOP, false), flick(table, 60));
+        Assert.Equal(angle, table.tableHolder.localEulerAngles.y);
+        TestGame.click(ui.uiGetter.btBack);
+        TestGame.settle(5);
+        Assert.Same(UISetting.instance, UISwitcher.instance.getCurrentUI(true));
 
+        ui.freeRotate();
+        UISwitcher.instance.changeUI(ui);
+        TestGame.settle(5);
         Assert.Equal((RotateTable.State.HAND_HOLDING, false), flick(table, 5));
         Assert.Equal(RotateTable.State.STOP, table.state);
         Assert.Equal(1, ui.rotateCount);
@@ -133,6 +141,9 @@ public class SettingLotteryTests
         int[] before = { GameData.money, GameData.healthBags, GameData.handGrenades, GameData.landmines };
         Assert.Equal((RotateTable.State.HAND_HOLDING, true), flick(table, 60));
         Assert.Equal(RotateTable.State.ROTATING, table.state);
+        angle = table.tableHolder.localEulerAngles.y;
+        EngineHost.step();
+        Assert.InRange(Mathf.DeltaAngle(angle, table.tableHolder.localEulerAngles.y), -30f, 30f);
         EngineHost.run(10);
         Assert.True(table.particleSpark.isPlaying && sound.isPlaying);
         Assert.NotEqual(1f, sound.pitch);
@@ -140,7 +151,7 @@ public class SettingLotteryTests
         {
             EngineHost.step();
         }
-        float angle = table.tableHolder.localEulerAngles.y;
+        angle = table.tableHolder.localEulerAngles.y;
         Assert.Equal(0f, Mathf.DeltaAngle(angle, table.destinationAngle), 2);
         int row = Mathf.RoundToInt(table.destinationAngle / 9) % 8;
         int[] after = { GameData.money, GameData.healthBags, GameData.handGrenades, GameData.landmines };
@@ -154,8 +165,5 @@ public class SettingLotteryTests
         Assert.Equal((RotateTable.State.STOP, false), flick(table, 60));
         Assert.Equal(RotateTable.State.STOP, table.state);
         Assert.Equal(angle, table.tableHolder.localEulerAngles.y);
-        TestGame.click(ui.uiGetter.btBack);
-        TestGame.settle(5);
-        Assert.Same(UISetting.instance, UISwitcher.instance.getCurrentUI(true));
     }
 }

@@ -15,6 +15,8 @@ public static class TestGame
         EngineHost.playerPrefsFile = System.IO.Path.GetTempFileName();
         EngineHost.reloadPlayerPrefs();
         GameData.loadAllData();
+        Platform.billingPaysForTest = false;
+        GameController.isUnityAds = false;
         Program.registerScenes();
     }
 

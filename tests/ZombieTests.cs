@@ -94,11 +94,15 @@ public class ZombieTests
         Assert.Single(zombies);
         state.isPauseCreateZombie = false;
         EngineHost.run(32);
+        Assert.True(hint.gameObject.active && hint.text == "Final wave");
         foreach (Zombie z in zombies.ToArray())
         {
             z.onShoot(Vector3.zero, 1000);
         }
-        Assert.True(state.hasOver);
+        // The hint hides 3 s after it showed.
+        TestGame.settle(75);
+        Assert.False(hint.gameObject.active);
+        Assert.Same(UIGameComplete.instance, UISwitcher.instance.getCurrentUI(true));
     }
 
     [Fact]
@@ -134,6 +138,7 @@ public class ZombieTests
     [Fact]
     public void radarPlacesTheNearestZombiePerDirectionAndTurnsWithTheCamera()
     {
+        GameQuality.qualityLevel = QualityLevel.HIGH;
         play();
         Radar radar = Radar.instance;
         Assert.True(radar.gameObject.active);
