@@ -25,8 +25,8 @@ public static class GarageScene
         // The reward dialog's layout is in the scene, hidden until shown.
         P_UIVideoCheckDialog video = SceneCommon.addScreen<P_UIVideoCheckDialog>("P_UIVideoCheckDialog", switcher.transform);
         video.isDialog = true;
-        video.uiGetter = child("P_UIVideoCheckDialogGetter", video.transform, Vector3.zero).gameObject.AddComponent<P_UIVideoCheckDialogGetter>();
-        Transform btOk = child("btOk", video.uiGetter.transform, new Vector3(0.5f, 0.33f, 0));
+        video.uiGetter = SceneCommon.child("P_UIVideoCheckDialogGetter", video.transform, Vector3.zero).gameObject.AddComponent<P_UIVideoCheckDialogGetter>();
+        Transform btOk = SceneCommon.child("btOk", video.uiGetter.transform, new Vector3(0.5f, 0.33f, 0));
         btOk.gameObject.AddComponent<GUITexture>().pixelInset = new Rect(-40, -20, 80, 40);
         video.uiGetter.btOk = btOk.gameObject.AddComponent<MyButton>();
         video.uiGetter.gameObject.SetActiveRecursively(false);
@@ -40,7 +40,7 @@ public static class GarageScene
         P_TransformCamera transformCamera = cam.gameObject.AddComponent<P_TransformCamera>();
         transformCamera.cameraHolder = cameraHolder;
         transformCamera.curve = AnimationCurve.EaseInOut(0, 0, 1, 1);
-        transformCamera.blurMask = child("BlurMask", cam.transform, new Vector3(0, 0, 1)).gameObject.AddComponent<MeshRenderer>();
+        transformCamera.blurMask = SceneCommon.child("BlurMask", cam.transform, new Vector3(0, 0, 1)).gameObject.AddComponent<MeshRenderer>();
         transformCamera.blurMask.gameObject.active = false;
 
         // Cars stand in carGroup one at a time; the weapon holder rides on the shown car.
@@ -52,7 +52,7 @@ public static class GarageScene
         {
             GameObject car = new GameObject("Car_" + (i + 1));
             car.transform.parent = i == 0 ? carSwitcher.carGroup : carSwitcher.transform;
-            car.AddComponent<P_WeaponHolderPointGetter>().holderPoint = child("holderPoint", car.transform, new Vector3(0, 1.5f, -0.5f));
+            car.AddComponent<P_WeaponHolderPointGetter>().holderPoint = SceneCommon.child("holderPoint", car.transform, new Vector3(0, 1.5f, -0.5f));
             car.SetActiveRecursively(i == 0);
             carSwitcher.prefabList[i] = car;
         }
@@ -62,9 +62,9 @@ public static class GarageScene
         P_GameStateController state = new GameObject("P_GameStateController").AddComponent<P_GameStateController>();
         state.uiHead = head;
         state.carSwitcher = carSwitcher;
-        state.gunSwitcher = addWeaponSwitcher("P_GunSwitcher", "gun", child("gunPoint", carSwitcher.weaponHolder, Vector3.zero));
+        state.gunSwitcher = addWeaponSwitcher("P_GunSwitcher", "gun", SceneCommon.child("gunPoint", carSwitcher.weaponHolder, Vector3.zero));
         state.gunSwitcher.isGun = true;
-        state.rocketSwitcher = addWeaponSwitcher("P_RocketSwitcher", "rocket", child("rocketPoint", carSwitcher.weaponHolder, new Vector3(0, 0.3f, 0)));
+        state.rocketSwitcher = addWeaponSwitcher("P_RocketSwitcher", "rocket", SceneCommon.child("rocketPoint", carSwitcher.weaponHolder, new Vector3(0, 0.3f, 0)));
         EngineHost.endScene();
     }
 
@@ -87,13 +87,5 @@ public static class GarageScene
         }
         switcher.currentShow = switcher.prefabList[0];
         return switcher;
-    }
-
-    static Transform child(string name, Transform parent, Vector3 localPos)
-    {
-        Transform t = new GameObject(name).transform;
-        t.parent = parent;
-        t.localPosition = localPos;
-        return t;
     }
 }

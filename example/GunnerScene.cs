@@ -33,9 +33,9 @@ public static class GunnerScene
         addClips(carIn, "car_in:3");
         CarInController carInCtrl = carIn.AddComponent<CarInController>();
         carInCtrl.speed = 10;
-        carInCtrl.carHolder = child("carHolder", carIn.transform, Vector3.zero);
-        carInCtrl.weaponHolder = child("weaponHolder", carIn.transform, Vector3.zero);
-        carInCtrl.imgBlack = child("imgBlack", carIn.transform, Vector3.zero).gameObject.AddComponent<GUITexture>();
+        carInCtrl.carHolder = SceneCommon.child("carHolder", carIn.transform, Vector3.zero);
+        carInCtrl.weaponHolder = SceneCommon.child("weaponHolder", carIn.transform, Vector3.zero);
+        carInCtrl.imgBlack = SceneCommon.child("imgBlack", carIn.transform, Vector3.zero).gameObject.AddComponent<GUITexture>();
         addClips(carInCtrl.imgBlack.gameObject, "img_black_fade:2");
 
         // The camera rig: CameraController turns the main camera, cameraHolder plays the shakes.
@@ -47,7 +47,7 @@ public static class GunnerScene
         cameraCtrl.angleUpClamp = 30;
         cameraCtrl.angleDownClamp = 20;
         cameraCtrl.curveLerpRotate = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
-        cameraCtrl.cameraHolder = child("cameraHolder", cam.transform, Vector3.zero);
+        cameraCtrl.cameraHolder = SceneCommon.child("cameraHolder", cam.transform, Vector3.zero);
         addClips(cameraCtrl.cameraHolder.gameObject, "camera_in:1.5", "camera_shake:0.2", "camera_shake_rocket_emit:0.4",
             "camera_shake_damaged:0.5", "camera_shake_explode:1", "camera_shake_explode_little:0.6", "camera_car_die:2");
         // Per start direction: (start yaw, left clamp, right clamp); the two-direction table has the
@@ -71,7 +71,7 @@ public static class GunnerScene
         warning.cameraTransform = warning.cameraTrans = cam.transform;
         for (int d = 0; d < 4; d++)
         {
-            warning.warningViewList[d] = child("warningView" + d, warning.transform, Vector3.zero).gameObject.AddComponent<MeshRenderer>();
+            warning.warningViewList[d] = SceneCommon.child("warningView" + d, warning.transform, Vector3.zero).gameObject.AddComponent<MeshRenderer>();
         }
 
         cameraCtrl.radar = buildRadar(cam.transform);
@@ -88,11 +88,11 @@ public static class GunnerScene
         GameObject go = new GameObject("Radar");
         Radar radar = go.AddComponent<Radar>();
         radar.cameraTrans = cameraTrans;
-        radar.allHolder = child("allHolder", go.transform, Vector3.zero);
-        radar.leftPivot = child("leftPivot", radar.allHolder, new Vector3(-0.8f, 0, 0));
-        radar.transCarDirection = child("transCarDirection", radar.leftPivot, Vector3.zero);
-        radar.transMap = child("transMap", radar.leftPivot, Vector3.zero);
-        radar.scaner = addClips(child("scaner", radar.transMap, Vector3.zero).gameObject, "radar_scan:2");
+        radar.allHolder = SceneCommon.child("allHolder", go.transform, Vector3.zero);
+        radar.leftPivot = SceneCommon.child("leftPivot", radar.allHolder, new Vector3(-0.8f, 0, 0));
+        radar.transCarDirection = SceneCommon.child("transCarDirection", radar.leftPivot, Vector3.zero);
+        radar.transMap = SceneCommon.child("transMap", radar.leftPivot, Vector3.zero);
+        radar.scaner = addClips(SceneCommon.child("scaner", radar.transMap, Vector3.zero).gameObject, "radar_scan:2");
         radar.L1List = new Transform[4];
         radar.L2List = new Transform[4];
         radar.L3List = new Transform[4];
@@ -102,26 +102,19 @@ public static class GunnerScene
             radar.L1List[d] = radarIcon("L1_" + d, radar.transMap);
             radar.L2List[d] = radarIcon("L2_" + d, radar.transMap);
             radar.L3List[d] = radarIcon("L3_" + d, radar.transMap);
-            radar.renderDirComingFlags[d] = child("comingFlag" + d, radar.leftPivot, Vector3.zero).gameObject.AddComponent<MeshRenderer>();
+            radar.renderDirComingFlags[d] = SceneCommon.child("comingFlag" + d, radar.leftPivot, Vector3.zero).gameObject.AddComponent<MeshRenderer>();
         }
         return radar;
     }
 
     static Transform radarIcon(string name, Transform parent)
     {
-        Transform icon = child(name, parent, Vector3.zero);
+        Transform icon = SceneCommon.child(name, parent, Vector3.zero);
         icon.gameObject.AddComponent<MeshRenderer>();
         addClips(icon.gameObject, "radar_object_flash:0.5", "radar_object_attack:0.5");
         return icon;
     }
 
-    static Transform child(string name, Transform parent, Vector3 localPos)
-    {
-        Transform t = new GameObject(name).transform;
-        t.parent = parent;
-        t.localPosition = localPos;
-        return t;
-    }
 
     /// <summary>Adds an Animation with clips given as "name:length"; the first is the default.</summary>
     static Animation addClips(GameObject go, params string[] clips)

@@ -40,15 +40,15 @@ public static class HighwayScene
         carGo.AddComponent<BoxCollider>().size = new Vector3(2, 1.5f, 4);
         carGo.AddComponent<Rigidbody>().isKinematic = true;
         H_Car car = carGo.AddComponent<H_Car>();
-        car.forwardWheels = new Transform[] { child("WheelFL", carGo.transform, new Vector3(-1, 0.4f, 1.3f)), child("WheelFR", carGo.transform, new Vector3(1, 0.4f, 1.3f)) };
-        car.backWheels = new Transform[] { child("WheelBL", carGo.transform, new Vector3(-1, 0.4f, -1.3f)), child("WheelBR", carGo.transform, new Vector3(1, 0.4f, -1.3f)) };
+        car.forwardWheels = new Transform[] { SceneCommon.child("WheelFL", carGo.transform, new Vector3(-1, 0.4f, 1.3f)), SceneCommon.child("WheelFR", carGo.transform, new Vector3(1, 0.4f, 1.3f)) };
+        car.backWheels = new Transform[] { SceneCommon.child("WheelBL", carGo.transform, new Vector3(-1, 0.4f, -1.3f)), SceneCommon.child("WheelBR", carGo.transform, new Vector3(1, 0.4f, -1.3f)) };
 
         // The gun turns on the holder above the car and fires pooled bullets from its own position.
-        Transform weaponHolder = child("WeaponHolder", carGo.transform, new Vector3(0, 1.6f, -0.5f));
-        H_Gun gun = child("H_Gun", weaponHolder, Vector3.zero).gameObject.AddComponent<H_Gun>();
+        Transform weaponHolder = SceneCommon.child("WeaponHolder", carGo.transform, new Vector3(0, 1.6f, -0.5f));
+        H_Gun gun = SceneCommon.child("H_Gun", weaponHolder, Vector3.zero).gameObject.AddComponent<H_Gun>();
         gun.weaponHolder = weaponHolder;
-        gun.muzzle = child("Muzzle", gun.transform, new Vector3(0, 0, 1));
-        gun.muzzleFlash = child("MuzzleFlash", gun.muzzle, Vector3.zero);
+        gun.muzzle = SceneCommon.child("Muzzle", gun.transform, new Vector3(0, 0, 1));
+        gun.muzzleFlash = SceneCommon.child("MuzzleFlash", gun.muzzle, Vector3.zero);
         gun.muzzleFlash.gameObject.active = false;
         gun.recoilAnimHolder = gun.gameObject.AddComponent<Animation>();
         gun.recoilAnimHolder.engineAddClip("gun_recoil", 0.1f);
@@ -75,7 +75,7 @@ public static class HighwayScene
         road.roadParts = new Transform[5];
         for (int i = 0; i < road.roadParts.Length; i++)
         {
-            road.roadParts[i] = child("RoadPart" + i, road.transform, new Vector3(0, 0, -10 + 20 * i));
+            road.roadParts[i] = SceneCommon.child("RoadPart" + i, road.transform, new Vector3(0, 0, -10 + 20 * i));
             road.roadParts[i].gameObject.AddComponent<MeshRenderer>();
         }
         roadside = new GameObject("Roadside").AddComponent<H_RepeatMoveObject>();
@@ -85,14 +85,14 @@ public static class HighwayScene
         view.posList = new Transform[8];
         for (int i = 0; i < roadside.parts.Length; i++)
         {
-            roadside.parts[i] = child("RoadsidePart" + i, roadside.transform, new Vector3(0, 0, -15 + 30 * i));
-            view.posList[2 * i] = child("DecoLeft", roadside.parts[i], new Vector3(-7, 0, 0));
-            view.posList[2 * i + 1] = child("DecoRight", roadside.parts[i], new Vector3(7, 0, 0));
+            roadside.parts[i] = SceneCommon.child("RoadsidePart" + i, roadside.transform, new Vector3(0, 0, -15 + 30 * i));
+            view.posList[2 * i] = SceneCommon.child("DecoLeft", roadside.parts[i], new Vector3(-7, 0, 0));
+            view.posList[2 * i + 1] = SceneCommon.child("DecoRight", roadside.parts[i], new Vector3(7, 0, 0));
         }
         view.prefab = new GameObject("Tree");
         view.prefab.AddComponent<MeshRenderer>();
         EngineHost.makeAsset(view.prefab);
-        billboard = child("Billboard", null, new Vector3(8, 0, 90)).gameObject.AddComponent<H_MovableObject>();
+        billboard = SceneCommon.child("Billboard", null, new Vector3(8, 0, 90)).gameObject.AddComponent<H_MovableObject>();
 
         OtherProperty boxProperty = OthersPropertyData.getCareerH_bonusBoxProperty();
         boxes = new H_BonusBox[2];
@@ -103,8 +103,8 @@ public static class HighwayScene
             boxGo.AddComponent<MeshRenderer>();
             boxGo.AddComponent<BoxCollider>().isTrigger = true;
             H_BonusBox box = boxes[i] = boxGo.AddComponent<H_BonusBox>();
-            box.ojShadow = child("Shadow", boxGo.transform, new Vector3(0, -0.5f, 0)).gameObject;
-            box.particleSmash = child("Smash", boxGo.transform, Vector3.zero).gameObject.AddComponent<ParticleSystem>();
+            box.ojShadow = SceneCommon.child("Shadow", boxGo.transform, new Vector3(0, -0.5f, 0)).gameObject;
+            box.particleSmash = SceneCommon.child("Smash", boxGo.transform, Vector3.zero).gameObject.AddComponent<ParticleSystem>();
             box.particleSmash.playOnAwake = false;
             box.particleSmash.loop = false;
             box.probabilityBonus = boxProperty.probabilityBonus;
@@ -118,9 +118,9 @@ public static class HighwayScene
         UIBonusHint hint = hintGo.AddComponent<UIBonusHint>();
         hint.animationHolder = hintGo.AddComponent<Animation>();
         hint.animationHolder.engineAddClip("ui_bonus_add_alpha", 1f);
-        hint.txtAdd = child("txtAdd", hintGo.transform, Vector3.zero).gameObject.AddComponent<MyText>();
+        hint.txtAdd = SceneCommon.child("txtAdd", hintGo.transform, Vector3.zero).gameObject.AddComponent<MyText>();
         hint.txtAdd.gameObject.AddComponent<GUIText>();
-        hint.imgBonus = child("imgBonus", hintGo.transform, Vector3.zero).gameObject.AddComponent<MyImage>();
+        hint.imgBonus = SceneCommon.child("imgBonus", hintGo.transform, Vector3.zero).gameObject.AddComponent<MyImage>();
         hint.imgBonus.gameObject.AddComponent<GUITexture>().pixelInset = new Rect(-20, -20, 40, 40);
         hint.bonusTextures = new Texture[] { new Texture(), new Texture(), new Texture(), new Texture() };
         hint.recycler = hintGo.AddComponent<AutoRecycler>();
@@ -152,13 +152,5 @@ public static class HighwayScene
         go.AddComponent<H_Zombie>().isBonusZombie = isBonus;
         EngineHost.makeAsset(go);
         return go;
-    }
-
-    static Transform child(string name, Transform parent, Vector3 localPos)
-    {
-        Transform t = new GameObject(name).transform;
-        t.parent = parent;
-        t.localPosition = localPos;
-        return t;
     }
 }

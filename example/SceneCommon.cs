@@ -48,4 +48,13 @@ public static class SceneCommon
         go.transform.parent = parent;
         return go.AddComponent<T>();
     }
+
+    /// <summary>An empty child object at a local position.</summary>
+    public static Transform child(string name, Transform parent, Vector3 localPos)
+    {
+        Transform t = new GameObject(name).transform;
+        t.parent = parent;
+        t.localPosition = localPos;
+        return t;
+    }
 }

@@ -26,14 +26,6 @@ public class GarageTests
         TestGame.settle(35);
     }
 
-    static void pressEscape()
-    {
-        EngineHost.setKey(KeyCode.Escape, true);
-        EngineHost.step();
-        EngineHost.setKey(KeyCode.Escape, false);
-        TestGame.settle(35);
-    }
-
     static void reloadSave()
     {
         EngineHost.reloadPlayerPrefs();
@@ -242,7 +234,7 @@ public class GarageTests
         TestGame.click(carport.btUpgradeCar);
         TestGame.settle(30);
         clickAndSettle(upgrade.btNext);
-        pressEscape();
+        TestGame.pressBack(35);
         Assert.Same(P_UICarport.instance, top);
         Assert.Equal(2, GameController.carType);
         P_CarSwitcher cars = P_GameStateController.instance.carSwitcher;

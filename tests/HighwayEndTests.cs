@@ -35,14 +35,6 @@ public class HighwayEndTests
         EngineHost.run(3);
     }
 
-    static void back()
-    {
-        EngineHost.setKey(KeyCode.Escape, true);
-        EngineHost.step();
-        EngineHost.setKey(KeyCode.Escape, false);
-        EngineHost.run(3);
-    }
-
     /// <summary>A bite as large as the health left.</summary>
     static void die()
     {
@@ -154,7 +146,7 @@ public class HighwayEndTests
         click(sure.btOk);
         Assert.Same(UIStore.instance, top);
         Assert.True(inState(H_GameStateSaveMe.getInstance()));
-        back();
+        TestGame.pressBack(3);
         Assert.Same(UISureDialog.instance, top);
         GameData.money = price;
         click(sure.btOk);
@@ -171,7 +163,7 @@ public class HighwayEndTests
         Assert.True(creator.usingAttackZombieList.Count + creator.usingBonusZombieList.Count > 0 && H_Collector.instance.collectValue > 0);
 
         die();
-        back();
+        TestGame.pressBack(3);
         Assert.True(inState(H_GameStateOver.getInstance()));
         Assert.Same(UIGameFailed.instance, top);
     }

@@ -36,14 +36,6 @@ public class HighwayTests
         EngineHost.run(3);
     }
 
-    static void back()
-    {
-        EngineHost.setKey(KeyCode.Escape, true);
-        EngineHost.step();
-        EngineHost.setKey(KeyCode.Escape, false);
-        EngineHost.run(3);
-    }
-
     [Fact]
     public void prepareThenPlayOrDirectToResult()
     {
@@ -219,7 +211,7 @@ public class HighwayTests
         Assert.Equal(777, PlayerPrefs.GetInt("money"));
         Assert.True(car.transform.position.x > 0);
 
-        back();
+        TestGame.pressBack(3);
         Assert.True(inState(H_GameStatePause.getInstance()));
         click(UIPause.instance.uiGetter.btOption);
         Assert.Same(UISetting.instance, top);

@@ -42,6 +42,15 @@ public static class TestGame
         EngineHost.step();
     }
 
+    /// <summary>A press and release of the back key (Escape), then frames to let it act.</summary>
+    public static void pressBack(int frames)
+    {
+        EngineHost.setKey(KeyCode.Escape, true);
+        EngineHost.step();
+        EngineHost.setKey(KeyCode.Escape, false);
+        EngineHost.run(frames);
+    }
+
     /// <summary>Runs frames until the screen switch is over.</summary>
     public static void settle(int frames = 90)
     {
