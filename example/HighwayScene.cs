@@ -94,7 +94,6 @@ public static class HighwayScene
         EngineHost.makeAsset(view.prefab);
         billboard = SceneCommon.child("Billboard", null, new Vector3(8, 0, 90)).gameObject.AddComponent<H_MovableObject>();
 
-        OtherProperty boxProperty = OthersPropertyData.getCareerH_bonusBoxProperty();
         boxes = new H_BonusBox[2];
         for (int i = 0; i < boxes.Length; i++)
         {
@@ -107,9 +106,6 @@ public static class HighwayScene
             box.particleSmash = SceneCommon.child("Smash", boxGo.transform, Vector3.zero).gameObject.AddComponent<ParticleSystem>();
             box.particleSmash.playOnAwake = false;
             box.particleSmash.loop = false;
-            box.probabilityBonus = boxProperty.probabilityBonus;
-            box.bonusProbabilityList = boxProperty.bonusWeightList;
-            box.bonusCountRangeList = boxProperty.bonusCountRangeList;
         }
 
         // Pools: the bonus hint flies to the HUD and recycles itself; road particles scroll back.
@@ -139,6 +135,7 @@ public static class HighwayScene
         H_ZombieCreator zombieCreator = new GameObject("H_ZombieCreator").AddComponent<H_ZombieCreator>();
         zombieCreator.attackZombiePrefab = zombie("H_ZombieAttack", false);
         zombieCreator.bonusZombiePrefab = zombie("H_ZombieBonus", true);
+        zombieCreator.bonusBoxes = boxes;
 
         H_GameStateController controller = new GameObject("H_GameStateController").AddComponent<H_GameStateController>();
         controller.ojFog = new GameObject("Fog");

@@ -134,9 +134,24 @@ public static class GameController
         GameData.careerLevel = Mathf.Clamp(level, 1, MISSION_COUNT);
     }
 
+    /// <summary>
+    /// The mission the last won run played; the result screen's Retry and free spin refer to it.
+    /// </summary>
+    public static int playedMission = 1;
+
+    /// <summary>
+    /// A won run: the career moves on and the next mission is unlocked.
+    /// </summary>
+    public static void winMission()
+    {
+        playedMission = GameData.careerLevel;
+        setCareerLevel(playedMission + 1);
+        GameData.unlockedMission = Mathf.Max(GameData.unlockedMission, GameData.careerLevel);
+    }
+
     public static bool isFinnalMission()
     {
-        return GameData.careerLevel >= MISSION_COUNT;
+        return playedMission >= MISSION_COUNT;
     }
 
     public static int getUnlockedMission()
@@ -145,13 +160,13 @@ public static class GameController
     }
 
     /// <summary>
-    /// Whether the current mission has had its free lottery spin; asking when it has not counts as
-    /// giving it, since the only caller grants the spin right after.
+    /// Whether the mission just played has had its free lottery spin; asking when it has not counts
+    /// as giving it, since the only caller grants the spin right after.
     /// </summary>
     public static bool hasCurrentMissionFreeLottery()
     {
-        bool hasFree = GameData.freeLotteryUsedList[GameData.careerLevel];
-        GameData.freeLotteryUsedList[GameData.careerLevel] = true;
+        bool hasFree = GameData.freeLotteryUsedList[playedMission];
+        GameData.freeLotteryUsedList[playedMission] = true;
         return hasFree;
     }
 
@@ -212,10 +227,15 @@ public static class GameController
     public static void onBuyMoneyPaid(int packIndex)
     {
         int coins = Platform.COINS_ADD[packIndex];
-        // The listening scene credits the coins itself and shows them.
+        // The listening scene credits the coins itself and shows them; elsewhere the store shows them.
         if (onBuyMoney != null)
         {
             onBuyMoney(coins);
+        }
+        else
+        {
+            GameData.money += coins;
+            UIStore.instance.refreshMoney(GameData.money);
         }
         GameData.saveAllData();
     }

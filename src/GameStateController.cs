@@ -66,8 +66,7 @@ public class GameStateController : MonoInstance<GameStateController>
 
         if (isWin)
         {
-            GameController.setCareerLevel(GameController.getCareerLevel() + 1);
-            GameData.unlockedMission = Mathf.Max(GameData.unlockedMission, GameController.getCareerLevel());
+            GameController.winMission();
         }
         else
         {

@@ -96,8 +96,7 @@ public class H_GameStateController : MonoInstance<H_GameStateController>
         if (isWin)
         {
             hasPassedThisLevel = true;
-            GameController.setCareerLevel(GameController.getCareerLevel() + 1);
-            GameData.unlockedMission = Mathf.Max(GameData.unlockedMission, GameController.getCareerLevel());
+            GameController.winMission();
             stateMachine.changeState(H_GameStateOver.getInstance());
             // The over state marks the result as shown on entry; UIGameComplete plays it first.
             hasResultAnimOver = false;

@@ -133,6 +133,7 @@ public class H_GameStatePause : State<H_GameStateController>
         if (MonoInstance<UISwitcher>.instance.getCurrentUI(true) == UIPause.instance)
         {
             owner.stateMachine.backToPreState();
+            MonoInstance<UISwitcher>.instance.backToLastUI();
         }
         return true;
     }

@@ -4,6 +4,7 @@ using UnityEngine;
 /// <summary>
 /// While the run is played, creates attack and bonus zombies ahead of the car from two pools and
 /// keeps the ones in use in lists the gun aims from; dead or passed zombies go back to their pool.
+/// The scene's bonus boxes start where the scene holds them and come again ahead once passed.
 /// </summary>
 public class H_ZombieCreator : MonoInstance<H_ZombieCreator>
 {
@@ -20,13 +21,29 @@ public class H_ZombieCreator : MonoInstance<H_ZombieCreator>
     public float probabilityBonus = 0.25f;
     public float createZ = 110;
     public float roadHalfWidth = 4;
+    public H_BonusBox[] bonusBoxes;
     private float timeFlag;
+
+    void Start()
+    {
+        foreach (H_BonusBox box in bonusBoxes)
+        {
+            box.show(box.transform.position);
+        }
+    }
 
     void Update()
     {
         // Pause stops time; revive, result and prepare stop creating here.
         if (!H_GameStateController.instance.stateMachine.isInState(H_GameStatePlaying.getInstance()))
             return;
+        foreach (H_BonusBox box in bonusBoxes)
+        {
+            if (!box.gameObject.active)
+            {
+                box.show(new Vector3(Random.Range(-roadHalfWidth, roadHalfWidth), box.transform.position.y, createZ));
+            }
+        }
         timeFlag += Time.deltaTime;
         if (timeFlag > createInterval)
         {

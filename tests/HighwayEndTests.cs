@@ -286,4 +286,27 @@ public class HighwayEndTests
         Assert.Contains("ShowVideoAd:23", Platform.events);
         Assert.Equal(0, Application.loadedLevel);
     }
+
+    /// <summary>Wins mission 9, then the final mission 10: each gets its free spin and its Retry.</summary>
+    [Fact]
+    public void retryAndFreeSpinReferToTheMissionJustWon()
+    {
+        TestGame.load(2);
+        foreach (int mission in new[] { 9, 10 })
+        {
+            GameController.setCareerLevel(mission);
+            play(false);
+            win();
+            EngineHost.run(70);
+            Assert.Equal(10, GameController.getCareerLevel());
+            click(complete.btLottery);
+            Assert.Equal(1, UILottery.instance.rotateCount);
+            click(UILottery.instance.uiGetter.btBack);
+            click(complete.btRetry);
+            TestGame.settle();
+            Assert.Equal(mission, GameController.getCareerLevel());
+            Application.LoadLevel(2);
+            EngineHost.run(2);
+        }
+    }
 }

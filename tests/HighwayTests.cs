@@ -118,6 +118,11 @@ public class HighwayTests
         GameData.money = 50;
         click(UISureDialog.instance.uiGetter.btOk);
         Assert.Same(UIStore.instance, top);
+        // A coin pack paid here is credited with no garage listening.
+        Platform.billingPaysForTest = true;
+        click(UIStore.instance.uiGetter.btBuyList[0]);
+        Assert.Equal(50 + Platform.COINS_ADD[0], GameData.money);
+        Assert.Equal(GameData.money.ToString(), UIStore.instance.uiGetter.txtMoney.text);
         click(UIStore.instance.uiGetter.btBack);
         GameData.money = 1000;
         click(UISureDialog.instance.uiGetter.btOk);
@@ -166,10 +171,11 @@ public class HighwayTests
     }
 
     [Fact]
-    public void bonusBoxSmashAddsRolledPickup()
+    public void bonusBoxSmashAddsRolledPickupAndComesAgain()
     {
         play();
         H_BonusBox box = HighwayScene.boxes[0];
+        Assert.Same(OthersPropertyData.getCareerH_bonusBoxProperty().bonusWeightList, HighwayScene.boxes[1].bonusProbabilityList);
         box.show(new Vector3(0, 0.5f, 8));
         // Health bags or hand grenades, one or two: the fixed seed rolls two health bags.
         box.bonusProbabilityList = new float[] { 0, 3, 1, 0 };
@@ -185,6 +191,25 @@ public class HighwayTests
         UIBonusHint hint = FactoryController.instance.create(ObjectType.UI_BONUS_HINT, Vector3.zero).GetComponent<UIBonusHint>();
         Assert.Equal(BonusType.HEALTH_BAG, hint.bonusType);
         Assert.Equal("+2", hint.txtAdd.text);
+        // Once passed, the smashed box is placed ahead again with the career table.
+        EngineHost.run(40);
+        Assert.True(box.gameObject.active && box.renderer.enabled);
+        Assert.True(box.transform.position.z > 80);
+        Assert.Same(OthersPropertyData.getCareerH_bonusBoxProperty().bonusWeightList, box.bonusProbabilityList);
+    }
+
+    [Fact]
+    public void endlessRunHasNoWinAndItsOwnBoxTable()
+    {
+        TestGame.fresh();
+        Program.load(2, true);
+        EngineHost.run(2);
+        Assert.Same(OthersPropertyData.getH_bonusBoxPropertyByIndex(0).bonusWeightList, HighwayScene.boxes[0].bonusProbabilityList);
+        click(UIPrepare.instance.uiGetter.btPlay);
+        car.missionDistance = 5;
+        EngineHost.run(30);
+        Assert.True(inState(H_GameStatePlaying.getInstance()));
+        Assert.False(car.hasArrived);
     }
 
     [Fact]
@@ -213,6 +238,12 @@ public class HighwayTests
 
         TestGame.pressBack(3);
         Assert.True(inState(H_GameStatePause.getInstance()));
+        // Back on the pause screen resumes as the Resume button does.
+        TestGame.pressBack(3);
+        Assert.True(inState(H_GameStatePlaying.getInstance()));
+        Assert.Same(H_UIPlaying.instance, top);
+        Assert.Equal(1, Time.timeScale);
+        TestGame.pressBack(3);
         click(UIPause.instance.uiGetter.btOption);
         Assert.Same(UISetting.instance, top);
         Assert.Equal(UISetting.ShowState.HIGHWAY_SETTING, UISetting.instance.showState);
