@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The gunner scene's zombie side: a creator on each side of the car, the wave hint, the pools
 /// (zombies of three levels with two sub-kind models each, bullets, impact particles), the ground
-/// as static scenery and the attack range disc.
+/// as static scenery, the attack range disc, and the gun and the rocket.
 /// </summary>
 public static class GunnerScenePart2
 {
@@ -29,9 +29,11 @@ public static class GunnerScenePart2
 
         FactoryController factory = new GameObject("FactoryController").AddComponent<FactoryController>();
         GameObject bullet = new GameObject("Bullet");
-        bullet.AddComponent<Rigidbody>();
+        bullet.AddComponent<Rigidbody>().useGravity = false;
         bullet.AddComponent<Bullet>();
         bullet.AddComponent<CollisionDetection>().layerMask = Physics.DefaultRaycastLayers;
+        // A bullet that meets nothing goes back to its pool after a second.
+        bullet.AddComponent<AutoRecycler>().objectType = ObjectType.BULLET;
         EngineHost.makeAsset(bullet);
         GameObject particle = new GameObject("ShootLand");
         particle.AddComponent<ParticleSystem>().loop = false;
@@ -51,6 +53,11 @@ public static class GunnerScenePart2
         GameObject range = new GameObject("AttackRange");
         range.AddComponent<MeshRenderer>().enabled = false;
         range.AddComponent<AttackRange>();
+
+        new GameObject("Gun").AddComponent<Gun>();
+        Rocket rocket = new GameObject("Rocket").AddComponent<Rocket>();
+        rocket.rocket = SceneCommon.child("RocketModel", rocket.transform, Vector3.zero);
+        rocket.rocket.gameObject.AddComponent<MeshRenderer>();
     }
 
     /// <summary>

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The gunner HUD layout that UIPlaying loads: health bar, wave progress bars (created behind
-/// killed) and count, the full-screen blood flash with its clip, and the stick.
+/// killed) and count, the full-screen blood flash with its clip, the stick, and the fire and rocket
+/// buttons with their ammo counts.
 /// </summary>
 public class UIPlayingGetter : MonoBehaviour
 {
@@ -12,4 +13,8 @@ public class UIPlayingGetter : MonoBehaviour
     public GUIText txtWave;
     public GUITexture imgBlood;
     public MyJoyStick joyStick;
+    public MyButton btFire;
+    public MyButton btRocket;
+    public GUIText txtGunAmmo;
+    public GUIText txtRocketAmmo;
 }

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The gunner jobs of part 2 (scene 3): waves, zombies, radar, warnings, hits and the attack range,
-/// driven through the scene's creators, pools and the game's own calls.
+/// then the gun and the rocket fired from the HUD, driven through the scene's creators, pools,
+/// input and the game's own calls.
 /// </summary>
 public class ZombieTests
 {
@@ -236,5 +238,133 @@ public class ZombieTests
         Assert.Equal(new Vector3(6, 6, 6), range.transform.localScale);
         range.hide();
         Assert.False(range.renderer.enabled);
+    }
+
+    /// <summary>A standing zombie 12 ahead of the camera, which a drag of 100 px down aims at (7.5 degrees).</summary>
+    static Zombie aimedZombie(int type)
+    {
+        Zombie z = spawn(type, CarDirection.FORWARD);
+        z.transform.position = new Vector3(0, 0, 12);
+        return z;
+    }
+
+    /// <summary>Finger 0 on the fire button and finger 1 looking, each in its phase, for a frame.</summary>
+    static void touches(TouchPhase fire, TouchPhase look, Vector2 lookPos)
+    {
+        EngineHost.setTouches(new Touch(0, TestGame.centerOf(UIPlaying.instance.uiGetter.btFire.guiTexture), Vector2.zero, fire), new Touch(1, lookPos, Vector2.zero, look));
+        EngineHost.step();
+    }
+
+    [Fact]
+    public void holdingFireShootsAlongTheViewReloadsFromTheAmmoAndAnEmptyGunIsSilent()
+    {
+        ZombieWave wave = play(new ZombieWaveData(new float[] { 0, 2, 100, 1, 1 }));
+        Gun gun = Gun.instance;
+        CameraController cam = CameraController.instance;
+        Zombie z = aimedZombie(0);
+        gun.magazineSize = 1;
+        gun.amounts = 5;
+        // Finger 1 looks down at the zombie, finger 0 holds fire (locked, so it never turns the view).
+        EngineHost.platform = RuntimePlatform.IPhonePlayer;
+        touches(TouchPhase.Canceled, TouchPhase.Began, new Vector2(400, 240));
+        touches(TouchPhase.Canceled, TouchPhase.Moved, new Vector2(400, 140));
+        touches(TouchPhase.Began, TouchPhase.Stationary, new Vector2(400, 140));
+        // The first shot empties the magazine, which reloads the last 5 of the ammo.
+        until(() => gun.amounts == 0);
+        Assert.Equal(5, gun.magazineSize);
+        Assert.Equal("RELOAD", AudioController.instance.audioSound.lastOneShot);
+        until(() => gun.magazineSize == 4);
+        Assert.Equal("GUN_FIRE", AudioController.instance.audioSound.lastOneShot);
+        // The shot kicked the view up and shook it.
+        Assert.InRange(cam.transform.eulerAngles.x, 5, 7.4f);
+        Assert.True(cam.cameraHolder.animation.IsPlaying("camera_shake"));
+        until(() => z.hasDie);
+        // Three shots of 10.
+        Assert.Equal(ZombieDieType.SHOOT, z.dieType);
+        Assert.Equal("1/2", UIPlaying.instance.uiGetter.txtWave.text);
+        Assert.Equal(3, gun.magazineSize);
+
+        // The last three bullets go into an L3 zombie; then the held button fires no more.
+        Zombie big = aimedZombie(2);
+        EngineHost.run(90);
+        Assert.Equal(0, gun.magazineSize);
+        Assert.Equal(big.property_healthList[2] - 30, big.health);
+        Assert.Equal("0/0", UIPlaying.instance.uiGetter.txtGunAmmo.text);
+        Assert.Equal(1, wave.currentWaveAmounts);
+    }
+
+    [Fact]
+    public void rocketShowsItsRangeWhileHeldThenItsBlastHurtsOnlyWithinTheDamageRadius()
+    {
+        play();
+        Rocket rocket = Rocket.instance;
+        AttackRange range = AttackRange.instance;
+        Animation shakes = CameraController.instance.cameraHolder.animation;
+        Zombie hit = aimedZombie(0);
+        Zombie beside = aimedZombie(0);
+        beside.transform.position = new Vector3(2, 0, 12);
+        Zombie outside = aimedZombie(0);
+        outside.transform.position = new Vector3(-4.5f, 0, 12);
+        // Right drag 100 px down aims; the left button holds the rocket button, then lets it go.
+        EngineHost.setMousePosition(new Vector3(400, 240, 0));
+        EngineHost.setMouseButton(1, true);
+        EngineHost.step();
+        EngineHost.setMousePosition(new Vector3(400, 140, 0));
+        EngineHost.step();
+        EngineHost.setMouseButton(1, false);
+        EngineHost.setMousePosition(TestGame.centerOf(UIPlaying.instance.uiGetter.btRocket.guiTexture));
+        EngineHost.setMouseButton(0, true);
+        EngineHost.run(2);
+        Assert.True(range.renderer.enabled);
+        Assert.Equal(Vector3.one * 2 * rocket.property_attackRange, range.transform.localScale);
+        EngineHost.setMouseButton(0, false);
+        EngineHost.run(2);
+        Assert.False(range.renderer.enabled);
+        Assert.True(rocket.isFlying && shakes.IsPlaying("camera_shake_rocket_emit"));
+        Assert.Equal(rocket.property_amounts - 1, rocket.amounts);
+        until(() => !rocket.isFlying);
+        Assert.True(hit.hasDie && beside.hasDie && hit.dieType == ZombieDieType.EXPLOSION);
+        Assert.Equal(outside.property_healthList[0], outside.health);
+        Assert.True(shakes.IsPlaying("camera_shake_explode"));
+
+        // With no rocket left, the button shows nothing and fires nothing.
+        rocket.amounts = 0;
+        TestGame.click(UIPlaying.instance.uiGetter.btRocket);
+        Assert.False(range.renderer.enabled || rocket.isFlying);
+    }
+
+    /// <summary>
+    /// The scene's own level, won by touch alone: finger 1 drags the view onto the nearest zombie and
+    /// finger 0 holds fire while the view is on it.
+    /// </summary>
+    [Fact]
+    public void theLevelIsWonByTouchInputAlone()
+    {
+        TestGame.load(3);
+        EngineHost.run(140);
+        EngineHost.platform = RuntimePlatform.IPhonePlayer;
+        CameraController cam = CameraController.instance;
+        Vector2 look = new Vector2(400, 240);
+        TouchPhase fire = TouchPhase.Canceled, lookPhase = TouchPhase.Began;
+        for (int i = 0; i < 3000 && !GameStateController.instance.hasOver; i++)
+        {
+            bool aimed = false;
+            if (zombies.Count > 0)
+            {
+                Zombie z = zombies.OrderBy(q => q.getPos().magnitude).First();
+                Vector3 want = Quaternion.LookRotation(z.getCenter() - cam.transform.position).eulerAngles;
+                float yaw = Mathf.DeltaAngle(cam.transform.eulerAngles.y, want.y), pitch = Mathf.DeltaAngle(cam.transform.eulerAngles.x, want.x);
+                aimed = Mathf.Abs(yaw) < 1.5f && Mathf.Abs(pitch) < 1.5f;
+                // Degrees per inch at 200 dpi back to pixels.
+                look += new Vector2(yaw * 200 / cam.rotateSensitivity_X, -pitch * 200 / cam.rotateSensitivity_Y);
+            }
+            bool held = fire == TouchPhase.Began || fire == TouchPhase.Stationary;
+            fire = aimed ? (held ? TouchPhase.Stationary : TouchPhase.Began) : (held ? TouchPhase.Ended : TouchPhase.Canceled);
+            touches(fire, lookPhase, look);
+            lookPhase = TouchPhase.Moved;
+        }
+        TestGame.settle(60);
+        Assert.True(Car.instance.healFlag > 0);
+        Assert.Same(UIGameComplete.instance, UISwitcher.instance.getCurrentUI(true));
     }
 }

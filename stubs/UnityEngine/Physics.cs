@@ -73,9 +73,16 @@ namespace UnityEngine
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { }
 
-        // Called by EngineHost.step after FixedUpdate: OnTriggerEnter/Exit for trigger pairs that began/stopped overlapping.
+        // Called by EngineHost.step after FixedUpdate: rigidbodies that are not kinematic move by their velocity
+        // (under gravity where they use it), then OnTriggerEnter/Exit for trigger pairs that began/stopped overlapping.
         internal static void engineStep()
         {
+            foreach (Rigidbody r in EngineHost.sceneComponents<Rigidbody>())
+            {
+                if (r.isKinematic || !r.gameObject.activeInHierarchy) continue;
+                if (r.useGravity) r.velocity += new Vector3(0f, -9.81f, 0f) * Time.deltaTime;
+                r.position += r.velocity * Time.deltaTime;
+            }
             List<Collider> all = new List<Collider>();
             foreach (Collider c in EngineHost.sceneComponents<Collider>())
                 if (live(c)) all.Add(c);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: a rigidbody without simulation.
+// Stand-in for the Unity engine: a rigidbody that the physics step moves by its velocity; no collision response.
 namespace UnityEngine
 {
     public sealed class Rigidbody : Component
