@@ -105,7 +105,7 @@ public class CollideObject : ObjectBase {
 	
 	/// <summary>
 	/// Children report the root's centre. A root without its own collider averages its children's
-	/// colliders, but divides by the count of all children.
+	/// colliders.
 	/// </summary>
 	public virtual Vector3 getCenter()
 	{
@@ -120,14 +120,16 @@ public class CollideObject : ObjectBase {
         }
 
         Vector3 center = Vector3.zero;
+        int count = 0;
         for(int i = 0; i < childColliders.Length; i++)
 		{
             if (childColliders[i].collider != null)
             {
                 center += childColliders[i].collider.bounds.center;
+                count++;
             }
 		}
 	
-		return center / (float)childColliders.Length;
+		return center / (float)Mathf.Max(count, 1);
 	}
 }

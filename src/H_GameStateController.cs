@@ -98,8 +98,6 @@ public class H_GameStateController : MonoInstance<H_GameStateController>
             hasPassedThisLevel = true;
             GameController.winMission();
             stateMachine.changeState(H_GameStateOver.getInstance());
-            // The over state marks the result as shown on entry; UIGameComplete plays it first.
-            hasResultAnimOver = false;
             MonoInstance<UISwitcher>.instance.changeUI(UIGameComplete.instance);
         }
         else

@@ -34,9 +34,8 @@ public class H_GameStateOver : State<H_GameStateController>
         GameData.healthBags += owner.healthBagsAdd;
         GameData.handGrenades += owner.handGrenadeAdd;
         GameData.landmines += owner.landmineAdd;
-        // This is set true on entry, so the tap-to-skip block in update only runs if something
-        // later resets it.
-        owner.hasResultAnimOver = true;
+        // The result plays from here; a tap in update or the clip's own end marks it shown.
+        owner.hasResultAnimOver = false;
         GameData.hasPassHighwayTutorial = true;
         GameData.saveAllData();
         hasTouchEnter = false;

@@ -220,9 +220,8 @@ public class H_GameStatePlaying : State<H_GameStateController>
             }
 
         }
-        // Returning false lets the back key be treated as handled here rather than leaving the
-        // game.
-        return false;
+        // Returning true reports the back key as handled here, so it does not leave the game.
+        return true;
     }
     /// <summary>
     /// Home键调用这个方法 

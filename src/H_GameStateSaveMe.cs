@@ -158,7 +158,7 @@ public class H_GameStateSaveMe : State<H_GameStateController>
         {
             toOver(owner);
         }
-        return false;
+        return true;
     }
     #endregion
 

@@ -24,7 +24,7 @@ public class H_UIPlaying : UIBase
 
     protected void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     protected override MonoBehaviour internalGetUIGetter()

@@ -27,7 +27,7 @@ public class P_UIUnlockBuyDialog : UIDialogBase
 
     protected void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     protected override MonoBehaviour internalGetUIGetter()

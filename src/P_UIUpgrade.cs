@@ -77,7 +77,7 @@ public class P_UIUpgrade : UIBase
 
 	protected void OnDestroy()
 	{
-		instance = null;
+		if (instance == this) instance = null;
 	}
 
 	protected override MonoBehaviour internalGetUIGetter()

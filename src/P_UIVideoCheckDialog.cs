@@ -24,7 +24,7 @@ public class P_UIVideoCheckDialog : UIDialogBase
 
     protected void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
     protected override UnityEngine.MonoBehaviour internalGetUIGetter()
     {

@@ -289,11 +289,10 @@ public class RotateTable : MonoBehaviour
 						deltaAngle = Vector2.Angle(preDirection, currentDirection);	
 					}
 					// Caps a single frame's turn near the centre, where small moves give large
-					// angles. Only angles under the cap get a sign, so a capped jump is always
-					// positive.
+					// angles; the capped turn keeps the drag's direction.
 					if(deltaAngle > 45f)
 					{
-						deltaAngle = 45f; 
+						deltaAngle = MathHelper.isDirectionAtDirecitonRight(preDirection,currentDirection) ? 45f : -45f; 
 					}
 					else
 					{
@@ -402,7 +401,7 @@ public class RotateTable : MonoBehaviour
 		}
 		else if(state == State.ROTATING)
 		{
-			float deltaAngle = tableHolder.localEulerAngles.y - preAngle;
+			float deltaAngle = Mathf.DeltaAngle(preAngle, tableHolder.localEulerAngles.y);
 			preAngle = tableHolder.localEulerAngles.y;
 			if(Mathf.Abs(deltaAngle / Time.deltaTime) > 100f)
 			{

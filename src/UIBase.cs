@@ -44,6 +44,9 @@ public class UIBase : MonoBehaviour {
                 if( internalGetUIGetter() == null && GameController.isLogWarning ) {
                     Debug.LogWarning( "fail to create " + prefabName );
                 }
+                if( internalGetUIGetter() == null ) {
+                    return;
+                }
 
                 // Layouts loaded at start stay inactive until show is called.
                 internalGetUIGetter().gameObject.SetActiveRecursively( false );

@@ -67,9 +67,8 @@ public class UIBonusHint : ObjectBase
         playToTargetAnimTime =1f+Random.Range(-0.1f,0.1f);
         recycler.duration = playToTargetAnimTime;
         animationHolder.transform.localPosition = Vector3.zero;
-        // Compares the target's own y to its x, not to the start position; the axis picked gets
-        // the curve and the other moves linearly.
-        if (targetPos.y>targetPos.x)
+        // A target above the start gets the curve on y, else on x; the other axis moves linearly.
+        if (targetPos.y>startPos.y)
         {
             isMoveToUp = true;
         }

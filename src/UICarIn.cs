@@ -14,8 +14,7 @@ public class UICarIn : UIBase {
     }
 
     public void OnDestroy() {
-        // Clears the static reference even when a duplicate is the one destroyed.
-        instance = null;
+        if( instance == this ) instance = null;
     }
 
     protected override void onInternalUIInit() {

@@ -22,7 +22,7 @@ public class UIGameFailed : UIBase
 
     protected void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     protected override MonoBehaviour internalGetUIGetter()

@@ -23,7 +23,7 @@ public class UIHead : UIBase
 
     protected void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     void Start()

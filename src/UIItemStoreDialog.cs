@@ -25,7 +25,7 @@ public class UIItemStoreDialog : UIBase
 
     protected void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     protected override MonoBehaviour internalGetUIGetter()

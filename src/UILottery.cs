@@ -34,7 +34,7 @@ public class UILottery : UIBase
 
     protected void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     protected override MonoBehaviour internalGetUIGetter()

@@ -20,6 +20,6 @@ public class UIMainMenu : UIBase
 
     protected void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 }

@@ -26,7 +26,7 @@ public class UIPlaying : UIBase
 
     public void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     protected override void onInternalUIInit()

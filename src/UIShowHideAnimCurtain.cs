@@ -21,13 +21,12 @@ public class UIShowHideAnimCurtain : UIShowHideAnimBase {
             if (timeFlag>animTime)
             {
                 state=ShowHideAnimState.NULL;
+                // Disabled before the callback, so a callback that starts a new show keeps it on.
+                curtain.enabled = false;
                 if (onShowAnimOver!=null)
                 {
                     onShowAnimOver(this);
                 }
-                // The curtain is disabled after the callback, so a callback that starts a new show
-                // has its enable undone.
-                curtain.enabled = false;
             }
         }
         else if (state == ShowHideAnimState.HIDING)

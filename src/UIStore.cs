@@ -20,9 +20,7 @@ public class UIStore : UIBase
 
     protected void OnDestroy()
     {
-        // Clears the static reference on destroy, even when this object was not the registered
-        // instance.
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     protected override MonoBehaviour internalGetUIGetter()

@@ -22,7 +22,7 @@ public class UISureDialog : UIDialogBase
 
     protected void OnDestroy()
     {
-        instance = null;
+        if (instance == this) instance = null;
     }
 
     protected override MonoBehaviour internalGetUIGetter()

@@ -267,10 +267,11 @@ public class UISwitcher : MonoInstance<UISwitcher>
         {
             countSwithFrame = 0;
             uiFrom.hideImp(); //注：！！状态平行时同一帧包含连续动作可能会出现问题
+            // A dialog closed by backToLastUI leaves the screen below it already shown, so the
+            // switch ends here with no show phase; after changeUI's hide the new screen is shown.
+            bool isDialogBack = uiFrom.isDialog && state != SwitchState.hiding;
             state = SwitchState.switching;
-            // A hidden dialog leaves the screen below it already shown, so the switch ends here
-            // with no show phase.
-            if (uiFrom.isDialog)
+            if (isDialogBack)
             {
                 state = SwitchState.NULL;
                 isUIChanging = false;
@@ -375,6 +376,7 @@ public class UISwitcher : MonoInstance<UISwitcher>
         }
         else
         {
+            state = SwitchState.hiding;
             startHideCommonSwitchAnim();
             uiFrom.hide();
         }

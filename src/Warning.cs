@@ -67,8 +67,8 @@ public class Warning : MonoInstance<Warning>{
             {
                 Zombie zombie = ZombieListGetter.instance.currentZombies[i];
                 // hasWarning makes each zombie counted once, so onZombieDie can decrement exactly
-                // once.
-                if (!zombie.hasWarning)
+                // once; bonus zombies, which onZombieDie skips, are not counted.
+                if (!zombie.hasWarning && !zombie.isBonusZombie)
                 {
                     if ((zombie.pathHelper.getEndPos() - zombie.getPos()).sqrMagnitude < sqrWarnigDistance)
                     {
@@ -195,8 +195,7 @@ public class Warning : MonoInstance<Warning>{
 
     public void onZombieDie(Zombie zombie)
     {
-        // Bonus zombies are skipped, so a bonus zombie that was counted when near is never taken
-        // off its count.
+        // Bonus zombies are never counted, so they are skipped here too.
         if (zombie.isBonusZombie)
         {
             return;

@@ -155,6 +155,18 @@ public class CoreTests
         Assert.True(!sw.isUIChanging && !d.uiGetter.gameObject.active && !b.uiGetter.btResume.isIgnoreInput);
         Assert.Same(b, sw.getCurrentUI(true));
 
+        // From a dialog, a change to a screen hides the dialog and then shows the screen.
+        d.showSureDialog("Sure?", null, true);
+        sw.changeUI(c);
+        TestGame.settle();
+        Assert.True(c.uiGetter.gameObject.active && c.enabled && !d.uiGetter.gameObject.active);
+        Assert.False(sw.isUIChanging || sw.cameraCurtain.enabled || UIWidget.isAllIgnoreInput);
+        Assert.True(sw.backToLastUI());
+        TestGame.settle();
+        Assert.True(sw.backToLastUI());
+        TestGame.settle();
+        Assert.Same(b, sw.getCurrentUI(true));
+
         // Back from B: with no hide clip B's hide ends at once, leaving only the door to wait for.
         Assert.True(sw.backToLastUI());
         Assert.Equal(1, sw.uiSwitchOverWaitCount);

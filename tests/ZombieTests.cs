@@ -189,6 +189,15 @@ public class ZombieTests
         warning.reset();
         Assert.Equal(new int[4], warning.warningCountList);
         Assert.False(warning.isWarning || warning.warningViewList[3].enabled);
+
+        // A near bonus zombie is not counted, so no warning is left on once it dies.
+        Zombie bonus = spawn(0, CarDirection.LEFT);
+        bonus.isBonusZombie = true;
+        bonus.transform.position = new Vector3(-12, 0, 0);
+        EngineHost.run(32);
+        bonus.onShoot(Vector3.zero, 1000);
+        Assert.Equal(new int[4], warning.warningCountList);
+        Assert.False(warning.isWarning || warning.warningViewList[3].enabled);
     }
 
     [Fact]
