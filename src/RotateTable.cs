@@ -292,14 +292,11 @@ public class RotateTable : MonoBehaviour
 					// angles; the capped turn keeps the drag's direction.
 					if(deltaAngle > 45f)
 					{
-						deltaAngle = MathHelper.isDirectionAtDirecitonRight(preDirection,currentDirection) ? 45f : -45f; 
+						deltaAngle = 45f; 
 					}
-					else
+					if(!MathHelper.isDirectionAtDirecitonRight(preDirection,currentDirection))
 					{
-						if(!MathHelper.isDirectionAtDirecitonRight(preDirection,currentDirection))
-						{
-							deltaAngle *= (-1);
-						}
+						deltaAngle *= (-1);
 					}
 				}
 				

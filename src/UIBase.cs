@@ -41,10 +41,10 @@ public class UIBase : MonoBehaviour {
             if( isLoadAtStart ) {
                 internalCreateUI();
 
-                if( internalGetUIGetter() == null && GameController.isLogWarning ) {
-                    Debug.LogWarning( "fail to create " + prefabName );
-                }
                 if( internalGetUIGetter() == null ) {
+                    if( GameController.isLogWarning ) {
+                        Debug.LogWarning( "fail to create " + prefabName );
+                    }
                     return;
                 }
 
