@@ -19,7 +19,7 @@ public static class GunnerScene
         SceneCommon.addAudio();
         new GameObject("TouchHelper").AddComponent<TouchHelper>();
         new GameObject("TutorialController").AddComponent<TutorialController>();
-        // The level and its waves (part 2 adds the creators); lists start empty as the scene holds them.
+        // The level and its waves (GunnerSceneZombies adds the creators); lists start empty as the scene holds them.
         new GameObject("ZombieLevel").AddComponent<ZombieLevel>();
         new GameObject("ZombieListGetter").AddComponent<ZombieListGetter>();
         ZombieWave wave = new GameObject("ZombieWave").AddComponent<ZombieWave>();
@@ -75,7 +75,7 @@ public static class GunnerScene
         }
 
         cameraCtrl.radar = buildRadar(cam.transform);
-        GunnerScenePart2.build(wave);
+        GunnerSceneZombies.build(wave);
         EngineHost.endScene();
     }
 

@@ -2,7 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The garage jobs (scene 1), one test each, driven through the scene with clicks, keys and axes.
+/// The garage (scene 1): buying, upgrading and choosing cars, guns and rockets, driven through
+/// the scene with clicks, keys and axes.
 /// </summary>
 public class GarageTests
 {

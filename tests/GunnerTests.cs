@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The gunner jobs of part 1 (scene 3), one test each, driven through the scene with the mouse,
-/// touches and the game's own calls.
+/// The gunner scene (scene 3): the drive-in, the look, the shakes, the car's health and the win,
+/// driven through the scene with the mouse, touches and the game's own calls.
 /// </summary>
 public class GunnerTests
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Highway part 2, one test per job: fire, zombies, death and revive, the failed screen, the win.
+/// The highway run's end: fire, zombies, death and revive, the failed screen, the win.
 /// </summary>
 public class HighwayEndTests
 {

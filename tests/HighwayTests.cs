@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Highway part 1, one test per job: prepare, drive and steer, boost, health bag, bonus box, pause.
+/// The highway run: prepare, drive and steer, boost, health bag, bonus box, pause.
 /// </summary>
 public class HighwayTests
 {

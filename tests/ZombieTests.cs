@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The gunner jobs of part 2 (scene 3): waves, zombies, radar, warnings, hits and the attack range,
+/// The gunner fight (scene 3): waves, zombies, radar, warnings, hits and the attack range,
 /// then the gun and the rocket fired from the HUD, driven through the scene's creators, pools,
 /// input and the game's own calls.
 /// </summary>

@@ -5,7 +5,7 @@ using UnityEngine;
 /// (zombies of three levels with two sub-kind models each, bullets, impact particles), the ground
 /// as static scenery, the attack range disc, and the gun and the rocket.
 /// </summary>
-public static class GunnerScenePart2
+public static class GunnerSceneZombies
 {
     public const float creatorDistance = 30;
 
