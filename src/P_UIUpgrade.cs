@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public class P_UIUpgrade : UIBase
 {
-	public P_UIUpgrade.SwitchState switchState;
+	public SwitchState switchState;
 
 	private const float swichHideTime = 0.5f;
 
@@ -17,7 +17,7 @@ public class P_UIUpgrade : UIBase
 	/// setUpgradeType must run before show, because it binds every per-category array that the view
 	/// and the buttons index with currentSubType.
 	/// </summary>
-	public P_UIUpgrade.UIUpgradeType upgradeType;
+	public UIUpgradeType upgradeType;
 
 	private const int WEAPON_PROPERTY_AMOUNTS = 4;
 
@@ -50,7 +50,7 @@ public class P_UIUpgrade : UIBase
 
 	private int currentMoneyNeed;
 
-	public P_UIUpgrade.State state = P_UIUpgrade.State.BOUGHT;
+	public State state = State.BOUGHT;
 
 	public static P_UIUpgrade instance;
 
@@ -72,7 +72,7 @@ public class P_UIUpgrade : UIBase
 			return;
 		}
 		instance = this;
-		state = P_UIUpgrade.State.BOUGHT;
+		state = State.BOUGHT;
 	}
 
 	protected void OnDestroy()
@@ -92,23 +92,23 @@ public class P_UIUpgrade : UIBase
 
 	protected override void internalCreateUI()
 	{
-		GameObject gameObject = creator.createUI(base.transform, prefabName);
-		if (gameObject != null)
+		GameObject uiObject = creator.createUI(transform, prefabName);
+		if (uiObject != null)
 		{
-			uiGetter = gameObject.GetComponent<P_UIUpgradeGetter>();
+			uiGetter = uiObject.GetComponent<P_UIUpgradeGetter>();
 		}
 	}
 
 	public override void show()
 	{
 		base.show();
-		switchState = P_UIUpgrade.SwitchState.SWITCH_SHOW;
+		switchState = SwitchState.SWITCH_SHOW;
 		showStateView();
 		// Fires on every show, whatever the upgrade type is.
 		MonoInstance<TutorialController>.instance.onRocketViewEnter();
 		// The rocket description with its stars only appears for rockets, and only once the first
 		// rocket has been bought.
-		if (upgradeType == P_UIUpgrade.UIUpgradeType.ROCKET && GameData.boughtRocketList[0])
+		if (upgradeType == UIUpgradeType.ROCKET && GameData.boughtRocketList[0])
 		{
 			refreshStars(currentSubType);
 		}
@@ -127,9 +127,8 @@ public class P_UIUpgrade : UIBase
 			MonoInstance<P_GameStateController>.instance.hideCurrentFeature();
 		}
 		GameData.saveAllData();
-		// The base hide waits 0.5 s, the same as swichHideTime, so the hide animations can play
-		// out first.
-		base.Invoke("doHide", 0.5f);
+		// The base hide waits swichHideTime, so the hide animations can play out first.
+		Invoke("doHide", swichHideTime);
 	}
 
 	private void doHide()
@@ -145,42 +144,42 @@ public class P_UIUpgrade : UIBase
 	{
 		switch (switchState)
 		{
-		case P_UIUpgrade.SwitchState.NULL:
+		case SwitchState.NULL:
 			break;
-		case P_UIUpgrade.SwitchState.SWITCH_HIDE:
+		case SwitchState.SWITCH_HIDE:
 			timeFlag += Time.deltaTime;
-			if (timeFlag > 0.5f)
+			if (timeFlag > swichHideTime)
 			{
 				// Keeps the state from before switchTo, so the panel of that old state can be
 				// turned off when the new item's state differs.
-				P_UIUpgrade.State state = this.state;
+				State previousState = state;
 				switchTo();
-				if (state != this.state)
+				if (previousState != state)
 				{
-					switch (state)
+					switch (previousState)
 					{
-					case P_UIUpgrade.State.LOCKED:
+					case State.LOCKED:
 						uiGetter.btUnlock.gameObject.active = false;
 						break;
-					case P_UIUpgrade.State.UNLOCKED_NOT_BOUGHT:
+					case State.UNLOCKED_NOT_BOUGHT:
 						uiGetter.ojBuy.SetActiveRecursively(false);
 						break;
-					case P_UIUpgrade.State.BOUGHT:
+					case State.BOUGHT:
 						uiGetter.ojPropertyBar.SetActiveRecursively(false);
 						break;
 					}
 				}
 				showStateView();
 				timeFlag = 0f;
-				switchState = P_UIUpgrade.SwitchState.SWITCH_SHOW;
+				switchState = SwitchState.SWITCH_SHOW;
 			}
 			break;
-		case P_UIUpgrade.SwitchState.SWITCH_SHOW:
+		case SwitchState.SWITCH_SHOW:
 			timeFlag += Time.deltaTime;
 			if (timeFlag > 0.5f)
 			{
 				timeFlag = 0f;
-				switchState = P_UIUpgrade.SwitchState.NULL;
+				switchState = SwitchState.NULL;
 			}
 			break;
 		}
@@ -204,25 +203,25 @@ public class P_UIUpgrade : UIBase
 		{
 			// Paging is ignored while a switch animation runs, so rapid clicks cannot skip items
 			// or stack animations.
-			if (switchState == P_UIUpgrade.SwitchState.NULL)
+			if (switchState == SwitchState.NULL)
 			{
 				toLastIndex();
-				switchState = P_UIUpgrade.SwitchState.SWITCH_HIDE;
+				switchState = SwitchState.SWITCH_HIDE;
 				hideStateView();
 			}
 		}
 		else if (bt == uiGetter.btNext)
 		{
-			if (switchState == P_UIUpgrade.SwitchState.NULL)
+			if (switchState == SwitchState.NULL)
 			{
 				toNextIndex();
-				switchState = P_UIUpgrade.SwitchState.SWITCH_HIDE;
+				switchState = SwitchState.SWITCH_HIDE;
 				hideStateView();
 			}
 		}
 		else if (bt == uiGetter.btUnlock)
 		{
-			if (switchState == P_UIUpgrade.SwitchState.NULL)
+			if (switchState == SwitchState.NULL)
 			{
 				showSureUnlockBuyDialog();
 			}
@@ -241,7 +240,7 @@ public class P_UIUpgrade : UIBase
 				GameData.money -= currentMoneyNeed;
 				UIHead.instance.refreshMoney(GameData.money);
 				boughtList[currentSubType] = true;
-				switchState = P_UIUpgrade.SwitchState.SWITCH_HIDE;
+				switchState = SwitchState.SWITCH_HIDE;
 				hideStateView();
 				MonoInstance<AudioController>.instance.play(AudioType.UPGRADE);
 				isBuyShowSureDialog = true;
@@ -265,7 +264,7 @@ public class P_UIUpgrade : UIBase
 					GameData.money -= currentMoneyNeed;
 					UIHead.instance.refreshMoney(GameData.money);
 					boughtList[currentSubType] = true;
-					switchState = P_UIUpgrade.SwitchState.SWITCH_HIDE;
+					switchState = SwitchState.SWITCH_HIDE;
 					hideStateView();
 					MonoInstance<UISwitcher>.instance.backToLastUI();
 					MonoInstance<AudioController>.instance.play(AudioType.UPGRADE);
@@ -283,7 +282,7 @@ public class P_UIUpgrade : UIBase
 		{
 			// currentMoneyNeed is whatever showSureDialog last set. It is the upgrade cost when
 			// the item is bought, and the plain price when it is not.
-			if (state == P_UIUpgrade.State.BOUGHT)
+			if (state == State.BOUGHT)
 			{
 				if (upgradeItem(currentUpgradeIndex))
 				{
@@ -296,14 +295,14 @@ public class P_UIUpgrade : UIBase
 					MonoInstance<UISwitcher>.instance.changeUI(UIStore.instance);
 				}
 			}
-			else if (state == P_UIUpgrade.State.UNLOCKED_NOT_BOUGHT)
+			else if (state == State.UNLOCKED_NOT_BOUGHT)
 			{
 				if (GameData.money >= currentMoneyNeed)
 				{
 					GameData.money -= currentMoneyNeed;
 					UIHead.instance.refreshMoney(GameData.money);
 					boughtList[currentSubType] = true;
-					switchState = P_UIUpgrade.SwitchState.SWITCH_HIDE;
+					switchState = SwitchState.SWITCH_HIDE;
 					hideStateView();
 					MonoInstance<UISwitcher>.instance.backToLastUI();
 					MonoInstance<AudioController>.instance.play(AudioType.UPGRADE);
@@ -328,10 +327,10 @@ public class P_UIUpgrade : UIBase
 		// The dialog shows a mission number counting from 1, while missionLockList counts from 0.
 		int missionIndex = missionLockList[currentSubType] + 1;
 		int originalPrice = priceList[currentSubType];
-		int num = priceExtraList[currentSubType];
+		int lockedExtra = priceExtraList[currentSubType];
 		// Unlocking early costs the base price plus the extra for the lock. For example 1000 + 500
 		// gives 1500.
-		currentMoneyNeed = originalPrice + num;
+		currentMoneyNeed = originalPrice + lockedExtra;
 		P_UIUnlockBuyDialog.instance.showDialog(missionIndex, currentMoneyNeed, originalPrice, onButtonClick);
 	}
 
@@ -340,15 +339,15 @@ public class P_UIUpgrade : UIBase
 		refreshState();
 		// An item that was not bought cannot stay selected, so the preview goes back to the item
 		// shown on entry.
-		if (state != P_UIUpgrade.State.BOUGHT)
+		if (state != State.BOUGHT)
 		{
 			MonoInstance<P_GameStateController>.instance.curerntSwitcher.toIndex(enterTypeIndex, false);
 		}
-		else if (upgradeType == P_UIUpgrade.UIUpgradeType.CAR)
+		else if (upgradeType == UIUpgradeType.CAR)
 		{
 			GameController.carType = currentSubType;
 		}
-		else if (upgradeType == P_UIUpgrade.UIUpgradeType.GUN)
+		else if (upgradeType == UIUpgradeType.GUN)
 		{
 			GameController.gunType = currentSubType;
 		}
@@ -360,22 +359,22 @@ public class P_UIUpgrade : UIBase
 
 	private void showSureDialog()
 	{
-		if (state == P_UIUpgrade.State.BOUGHT)
+		if (state == State.BOUGHT)
 		{
-			int num = propertyIndexList[currentUpgradeIndex];
-			int num2 = levelList[currentSubType, num];
+			int propertyIndex = propertyIndexList[currentUpgradeIndex];
+			int level = levelList[currentSubType, propertyIndex];
 			// Level 5 is the cap. At the cap no dialog opens, and currentMoneyNeed keeps its old
 			// value.
-			if (num2 < 5)
+			if (level < 5)
 			{
 				// The price array is indexed as [item, current level, property], so the cost
 				// depends on the level being left.
-				currentMoneyNeed = upgradPriceList[currentSubType, num2, num];
+				currentMoneyNeed = upgradPriceList[currentSubType, level, propertyIndex];
 				UISureDialog.instance.isAddToUIStack = false;
 				UISureDialog.instance.showSureDialog(currentMoneyNeed + " Upgrade?", onButtonClick, true);
 			}
 		}
-		else if (state == P_UIUpgrade.State.UNLOCKED_NOT_BOUGHT)
+		else if (state == State.UNLOCKED_NOT_BOUGHT)
 		{
 			currentMoneyNeed = priceList[currentSubType];
 			UISureDialog.instance.isAddToUIStack = false;
@@ -383,20 +382,20 @@ public class P_UIUpgrade : UIBase
 		}
 	}
 
-	public void setUpgradeType(P_UIUpgrade.UIUpgradeType type)
+	public void setUpgradeType(UIUpgradeType type)
 	{
 		upgradeType = type;
-		if (upgradeType == P_UIUpgrade.UIUpgradeType.CAR)
+		if (upgradeType == UIUpgradeType.CAR)
 		{
-			currentUpgradePropertyCount = 4;
+			currentUpgradePropertyCount = CAR_PROPERTY_AMOUNTS;
 		}
 		else
 		{
-			currentUpgradePropertyCount = 4;
+			currentUpgradePropertyCount = WEAPON_PROPERTY_AMOUNTS;
 		}
 		switch (upgradeType)
 		{
-		case P_UIUpgrade.UIUpgradeType.CAR:
+		case UIUpgradeType.CAR:
 			boughtList = GameData.boughtCarList;
 			currentSubType = GameController.carType;
 			priceList = GameController.carPriceList;
@@ -406,7 +405,7 @@ public class P_UIUpgrade : UIBase
 			upgradPriceList = GameController.carUpgradePriceList;
 			levelList = GameController.carLevelList;
 			break;
-		case P_UIUpgrade.UIUpgradeType.GUN:
+		case UIUpgradeType.GUN:
 			boughtList = GameData.boughtGunList;
 			currentSubType = GameController.gunType;
 			priceList = GameController.gunPriceList;
@@ -416,7 +415,7 @@ public class P_UIUpgrade : UIBase
 			upgradPriceList = GameController.gunUpgradePriceList;
 			levelList = GameController.gunLevelList;
 			break;
-		case P_UIUpgrade.UIUpgradeType.ROCKET:
+		case UIUpgradeType.ROCKET:
 			boughtList = GameData.boughtRocketList;
 			currentSubType = GameController.rocketType;
 			priceList = GameController.rocketPriceList;
@@ -437,15 +436,15 @@ public class P_UIUpgrade : UIBase
 	{
 		if (boughtList[currentSubType])
 		{
-			state = P_UIUpgrade.State.BOUGHT;
+			state = State.BOUGHT;
 		}
 		else if (GameController.getUnlockedMission() > missionLockList[currentSubType])
 		{
-			state = P_UIUpgrade.State.UNLOCKED_NOT_BOUGHT;
+			state = State.UNLOCKED_NOT_BOUGHT;
 		}
 		else
 		{
-			state = P_UIUpgrade.State.LOCKED;
+			state = State.LOCKED;
 		}
 	}
 
@@ -501,12 +500,12 @@ public class P_UIUpgrade : UIBase
 	{
 		switch (state)
 		{
-		case P_UIUpgrade.State.LOCKED:
+		case State.LOCKED:
 			break;
-		case P_UIUpgrade.State.UNLOCKED_NOT_BOUGHT:
+		case State.UNLOCKED_NOT_BOUGHT:
 			startHideBuy();
 			break;
-		case P_UIUpgrade.State.BOUGHT:
+		case State.BOUGHT:
 			startHidePropertyBar();
 			break;
 		}
@@ -517,18 +516,18 @@ public class P_UIUpgrade : UIBase
 	{
 		switch (state)
 		{
-		case P_UIUpgrade.State.LOCKED:
+		case State.LOCKED:
 			uiGetter.ojPropertyBar.SetActiveRecursively(false);
 			uiGetter.ojBuy.SetActiveRecursively(false);
 			startShowLock();
 			break;
-		case P_UIUpgrade.State.UNLOCKED_NOT_BOUGHT:
+		case State.UNLOCKED_NOT_BOUGHT:
 			uiGetter.ojPropertyBar.SetActiveRecursively(false);
 			uiGetter.btUnlock.gameObject.active = false;
 			startShowBuy();
 			uiGetter.txtPrice.text = priceList[currentSubType].ToString();
 			break;
-		case P_UIUpgrade.State.BOUGHT:
+		case State.BOUGHT:
 			uiGetter.ojBuy.SetActiveRecursively(false);
 			startShowPropertyBar();
 			uiGetter.btUnlock.gameObject.active = false;
@@ -549,7 +548,7 @@ public class P_UIUpgrade : UIBase
 			MonoInstance<P_GameStateController>.instance.curerntSwitcher.toIndex(currentSubType, true);
 		}
 		refreshState();
-		if (upgradeType == P_UIUpgrade.UIUpgradeType.ROCKET)
+		if (upgradeType == UIUpgradeType.ROCKET)
 		{
 			refreshStars(currentSubType);
 		}
@@ -577,10 +576,10 @@ public class P_UIUpgrade : UIBase
 		}
 		GameData.money -= currentMoneyNeed;
 		UIHead.instance.refreshMoney(GameData.money);
-		int num = propertyIndexList[index];
-		if (levelList != null && levelList[currentSubType, num] < 5)
+		int propertyIndex = propertyIndexList[index];
+		if (levelList != null && levelList[currentSubType, propertyIndex] < 5)
 		{
-			levelList[currentSubType, num]++;
+			levelList[currentSubType, propertyIndex]++;
 		}
 		refreshPropertyBar();
 		MonoInstance<AudioController>.instance.play(AudioType.UPGRADE);
@@ -596,13 +595,13 @@ public class P_UIUpgrade : UIBase
 		}
 		switch (upgradeType)
 		{
-		case P_UIUpgrade.UIUpgradeType.CAR:
+		case UIUpgradeType.CAR:
 			refreshCarUpgradeView();
 			break;
-		case P_UIUpgrade.UIUpgradeType.GUN:
+		case UIUpgradeType.GUN:
 			refreshGunUpgradeView();
 			break;
-		case P_UIUpgrade.UIUpgradeType.ROCKET:
+		case UIUpgradeType.ROCKET:
 			refreshRocketUpgradeView();
 			break;
 		}
@@ -620,13 +619,9 @@ public class P_UIUpgrade : UIBase
 		propertyIndexList[0] = 0;
 		propertyIndexList[1] = 1;
 		propertyIndexList[2] = 2;
-		bool flag = false;
-		flag = GameController.carLevelList[currentSubType, 0] >= 5;
-		uiGetter.upgradeItems[0].setIsUpgraded(!flag);
-		flag = GameController.carLevelList[currentSubType, 1] >= 5;
-		uiGetter.upgradeItems[1].setIsUpgraded(!flag);
-		flag = GameController.carLevelList[currentSubType, 2] >= 5;
-		uiGetter.upgradeItems[2].setIsUpgraded(!flag);
+		uiGetter.upgradeItems[0].setIsUpgraded(GameController.carLevelList[currentSubType, 0] < 5);
+		uiGetter.upgradeItems[1].setIsUpgraded(GameController.carLevelList[currentSubType, 1] < 5);
+		uiGetter.upgradeItems[2].setIsUpgraded(GameController.carLevelList[currentSubType, 2] < 5);
 		uiGetter.upgradeItems[3].setIsUpgraded(false);
 	}
 
@@ -648,54 +643,54 @@ public class P_UIUpgrade : UIBase
 		}
 		// Each property above 0.01 takes the next free row, in a fixed order. Row n maps to
 		// levelList column propertyIndexList[n].
-		int num = -1;
+		int row = -1;
 		if (property.amounts > 0.01f)
 		{
-			num++;
-			refreshItemView(uiGetter.upgradeItems[num], "Ammo Cap.", levelList[type, 0]);
-			propertyIndexList[num] = 0;
+			row++;
+			refreshItemView(uiGetter.upgradeItems[row], "Ammo Cap.", levelList[type, 0]);
+			propertyIndexList[row] = 0;
 		}
 		if (property.magazineSize > 0.01f)
 		{
-			num++;
-			refreshItemView(uiGetter.upgradeItems[num], "Mag.Size", levelList[type, 1]);
-			propertyIndexList[num] = 1;
+			row++;
+			refreshItemView(uiGetter.upgradeItems[row], "Mag.Size", levelList[type, 1]);
+			propertyIndexList[row] = 1;
 		}
 		if (property.damage > 0.01f)
 		{
-			num++;
-			refreshItemView(uiGetter.upgradeItems[num], "Power", levelList[type, 2]);
-			propertyIndexList[num] = 2;
+			row++;
+			refreshItemView(uiGetter.upgradeItems[row], "Power", levelList[type, 2]);
+			propertyIndexList[row] = 2;
 		}
 		if (property.damgeRadius > 0.01f)
 		{
-			num++;
-			refreshItemView(uiGetter.upgradeItems[num], "Dmg.Radius", levelList[type, 3]);
-			propertyIndexList[num] = 3;
+			row++;
+			refreshItemView(uiGetter.upgradeItems[row], "Dmg.Radius", levelList[type, 3]);
+			propertyIndexList[row] = 3;
 		}
 		if (property.attackRange > 0.01f)
 		{
-			num++;
-			refreshItemView(uiGetter.upgradeItems[num], "Atk.Range", levelList[type, 4]);
-			propertyIndexList[num] = 4;
+			row++;
+			refreshItemView(uiGetter.upgradeItems[row], "Atk.Range", levelList[type, 4]);
+			propertyIndexList[row] = 4;
 		}
 		if (property.rate > 0.01f)
 		{
-			num++;
-			refreshItemView(uiGetter.upgradeItems[num], "Fire Rate", levelList[type, 5]);
-			propertyIndexList[num] = 5;
+			row++;
+			refreshItemView(uiGetter.upgradeItems[row], "Fire Rate", levelList[type, 5]);
+			propertyIndexList[row] = 5;
 		}
 		if (property.accuracy > 0.01f)
 		{
-			num++;
-			refreshItemView(uiGetter.upgradeItems[num], "Accuracy", levelList[type, 6]);
-			propertyIndexList[num] = 6;
+			row++;
+			refreshItemView(uiGetter.upgradeItems[row], "Accuracy", levelList[type, 6]);
+			propertyIndexList[row] = 6;
 		}
 		if (property.controlTime > 0.01f)
 		{
-			num++;
-			refreshItemView(uiGetter.upgradeItems[num], "Ctrl.Time", levelList[type, 7]);
-			propertyIndexList[num] = 7;
+			row++;
+			refreshItemView(uiGetter.upgradeItems[row], "Ctrl.Time", levelList[type, 7]);
+			propertyIndexList[row] = 7;
 		}
 		// Runs over all four rows. If fewer than four properties qualify, the rows left over keep
 		// the mappings from an earlier refresh.
@@ -721,25 +716,25 @@ public class P_UIUpgrade : UIBase
 	private void refreshStars(int index)
 	{
 		// Stars are shown for the first n images. For example, power 3 lights images 0 to 2.
-		int num = GameController.rocketPowerStars[index];
-		int num2 = GameController.rocketRangeStars[index];
+		int powerStars = GameController.rocketPowerStars[index];
+		int rangeStars = GameController.rocketRangeStars[index];
 		for (int i = 0; i < uiGetter.imgStarsPower.Length; i++)
 		{
-			uiGetter.imgStarsPower[i].enabled = i < num;
+			uiGetter.imgStarsPower[i].enabled = i < powerStars;
 		}
 		for (int j = 0; j < uiGetter.imgStarsRange.Length; j++)
 		{
-			uiGetter.imgStarsRange[j].enabled = j < num2;
+			uiGetter.imgStarsRange[j].enabled = j < rangeStars;
 		}
 	}
 
 	private void logBuyEvent()
 	{
-		if (upgradeType == P_UIUpgrade.UIUpgradeType.CAR)
+		if (upgradeType == UIUpgradeType.CAR)
 		{
 			Platform.flurryEvent_onBuyCar(currentSubType);
 		}
-		else if (upgradeType == P_UIUpgrade.UIUpgradeType.GUN)
+		else if (upgradeType == UIUpgradeType.GUN)
 		{
 			Platform.flurryEvent_onBuyGun(currentSubType);
 		}

@@ -17,7 +17,7 @@ public class P_UIUpgradeItem : MonoBehaviour
 
 	public Texture texUnUpgraded;
 
-	private float levleProgressMaxLength;
+	private float levelProgressMaxLength;
 
 	private bool isInit;
 
@@ -30,7 +30,7 @@ public class P_UIUpgradeItem : MonoBehaviour
 		isInit = true;
 		// The width set in the editor is kept as the full bar, since refreshLevelProgress later
 		// makes the inset narrower.
-		levleProgressMaxLength = imgLevelProgress.pixelInset.width;
+		levelProgressMaxLength = imgLevelProgress.pixelInset.width;
 	}
 
 	private void Start()
@@ -49,8 +49,8 @@ public class P_UIUpgradeItem : MonoBehaviour
 		// from a bar already made narrower.
 		init();
 		// Level 2 gives 2/5 = 0.4 of the full width.
-		float num = (float)level / 5f;
-		imgLevelProgress.pixelInset = new Rect(imgLevelProgress.pixelInset.x, imgLevelProgress.pixelInset.y, levleProgressMaxLength * num, imgLevelProgress.pixelInset.height);
+		float progress = (float)level / LEVEL_COUNT;
+		imgLevelProgress.pixelInset = new Rect(imgLevelProgress.pixelInset.x, imgLevelProgress.pixelInset.y, levelProgressMaxLength * progress, imgLevelProgress.pixelInset.height);
 	}
 
 	public void setIsUpgraded(bool enable)
