@@ -267,24 +267,24 @@ public class CameraController : MonoInstance<CameraController> {
     /// </summary>
     void updateRotate(Vector2 deltaPos)
     {
-        Vector2 delPos;
+        Vector2 scaledDelta;
 
 
         if (useInchSensitivity)
         {
-            delPos = new Vector2(deltaPos.x / dpi, deltaPos.y / dpi);
+            scaledDelta = new Vector2(deltaPos.x / dpi, deltaPos.y / dpi);
         }
         else
         {
-            delPos = new Vector2(deltaPos.x / Screen.width, deltaPos.y / Screen.height);
+            scaledDelta = new Vector2(deltaPos.x / Screen.width, deltaPos.y / Screen.height);
         }
 
         float angleX = transform.eulerAngles.x;
         float angleY = transform.eulerAngles.y;
 
 
-        float deltaAngleX = -delPos.y * rotateSensitivity_Y;
-        float deltaAngleY = delPos.x * rotateSensitivity_X;
+        float deltaAngleX = -scaledDelta.y * rotateSensitivity_Y;
+        float deltaAngleY = scaledDelta.x * rotateSensitivity_X;
 
 
         //抗抖动
@@ -413,11 +413,11 @@ public class CameraController : MonoInstance<CameraController> {
         {
             angle -= 360;
         }
-        float miAngle = angleLeftClamp + tooHardAngle;
+        float minAngle = angleLeftClamp + tooHardAngle;
         float maxAngle = angleRightClamp - tooHardAngle;
 
 
-        if (angle < miAngle + starEulerY)
+        if (angle < minAngle + starEulerY)
         {
             return false;
         }
@@ -506,36 +506,36 @@ public class CameraController : MonoInstance<CameraController> {
     /// </summary>
     public void setStartRotation(CarDirection startLookDirection, int canLookDirectionCount)
     {
-        int si = (int)startLookDirection;
+        int entryIndex = (int)startLookDirection;
 
         // Without clamping only the start yaw is taken, and the left and right limits keep their
         // previous values.
         if (!MonoInstance<GameStateController>.instance.isClampCameraAngle )
         {
-              starEulerY = angleHorizontalClampList_3[si].x;
+              starEulerY = angleHorizontalClampList_3[entryIndex].x;
         }
         else if (canLookDirectionCount == 1)
         {
-            starEulerY = angleHorizontalClampList_1[si].x;
+            starEulerY = angleHorizontalClampList_1[entryIndex].x;
 
-            angleLeftClamp = angleHorizontalClampList_1[si].y;
-            angleRightClamp = angleHorizontalClampList_1[si].z;
+            angleLeftClamp = angleHorizontalClampList_1[entryIndex].y;
+            angleRightClamp = angleHorizontalClampList_1[entryIndex].z;
         }
         else if (canLookDirectionCount == 2)
         {
-            int type = MonoInstance<GameStateController>.instance.isTwoDirecontStartLookLeft ? 0 : 1;
-            si = si * 2 + type;
+            int sideIndex = MonoInstance<GameStateController>.instance.isTwoDirecontStartLookLeft ? 0 : 1;
+            entryIndex = entryIndex * 2 + sideIndex;
 
-            starEulerY = angleHorizontalClampList_2[si].x;
+            starEulerY = angleHorizontalClampList_2[entryIndex].x;
 
-            angleLeftClamp = angleHorizontalClampList_2[si].y;
-            angleRightClamp = angleHorizontalClampList_2[si].z;
+            angleLeftClamp = angleHorizontalClampList_2[entryIndex].y;
+            angleRightClamp = angleHorizontalClampList_2[entryIndex].z;
         }
         else
         {
-            starEulerY = angleHorizontalClampList_3[si].x;
-            angleLeftClamp = angleHorizontalClampList_3[si].y;
-            angleRightClamp = angleHorizontalClampList_3[si].z;
+            starEulerY = angleHorizontalClampList_3[entryIndex].x;
+            angleLeftClamp = angleHorizontalClampList_3[entryIndex].y;
+            angleRightClamp = angleHorizontalClampList_3[entryIndex].z;
         }
 
         transform.eulerAngles = new Vector3(0, starEulerY, transform.eulerAngles.z);

@@ -77,9 +77,9 @@ public class Car : MonoInstance<Car>
     /// <summary>
     /// Healing is capped at the maximum health; it is not checked against death.
     /// </summary>
-    public void addHealth(float h)
+    public void addHealth(float amount)
     {
-        healFlag += h;
+        healFlag += amount;
 
         if (healFlag > property_health)
         {

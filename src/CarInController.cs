@@ -26,11 +26,11 @@ public class CarInController : MonoInstance<CarInController>
         isSkip = false;
         hasDarkOut = false;
 
-        UnityEngine.Object carResource = Resources.Load("Highway/Car_" + (GameController.carType + 1) + "_Root");
+        UnityEngine.Object prefab = Resources.Load("Highway/Car_" + (GameController.carType + 1) + "_Root");
 
-        if (carResource != null)
+        if (prefab != null)
         {
-            GameObject go = Instantiate(carResource) as GameObject;
+            GameObject go = Instantiate(prefab) as GameObject;
             if (go != null)
             {
                 go.transform.parent = carHolder;
@@ -43,11 +43,11 @@ public class CarInController : MonoInstance<CarInController>
             }
         }
 
-        carResource = Resources.Load("Highway/gun" + (GameController.gunType + 1) + "_point");
+        prefab = Resources.Load("Highway/gun" + (GameController.gunType + 1) + "_point");
 
-        if (carResource != null)
+        if (prefab != null)
         {
-            GameObject go = Instantiate(carResource) as GameObject;
+            GameObject go = Instantiate(prefab) as GameObject;
             if (go != null)
             {
                 go.transform.parent = weaponHolder;
@@ -56,11 +56,11 @@ public class CarInController : MonoInstance<CarInController>
             }
         }
 
-        carResource = Resources.Load("Highway/rocket" + (GameController.rocketType + 1) + "_Point");
+        prefab = Resources.Load("Highway/rocket" + (GameController.rocketType + 1) + "_Point");
 
-        if (carResource != null)
+        if (prefab != null)
         {
-            GameObject go = Instantiate(carResource) as GameObject;
+            GameObject go = Instantiate(prefab) as GameObject;
             if (go != null)
             {
                 go.transform.parent = weaponHolder;

@@ -130,6 +130,6 @@ public class CollideObject : ObjectBase {
             }
 		}
 	
-		return center / (float)Mathf.Max(count, 1);
+		return center / Mathf.Max(count, 1);
 	}
 }

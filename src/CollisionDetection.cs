@@ -33,7 +33,7 @@ public class CollisionDetection : MonoBehaviour {
 	
 	void FixedUpdate() 
     {
-		Vector3 delPosition = myRigidbody.position - previousPosition;
+		Vector3 deltaPosition = myRigidbody.position - previousPosition;
 
         RaycastHit hitInfo;
         bool haveHit = false;
@@ -42,14 +42,14 @@ public class CollisionDetection : MonoBehaviour {
         {
             // Cast length is the distance moved this step; it starts from the old position, so
             // nothing between steps is missed.
-            if (Physics.Raycast(previousPosition, delPosition, out hitInfo, delPosition.magnitude, layerMask.value))
+            if (Physics.Raycast(previousPosition, deltaPosition, out hitInfo, deltaPosition.magnitude, layerMask.value))
             {
                 haveHit = true;
             }
         }
         else
         {
-            if (Physics.SphereCast(previousPosition, sphereRadius, delPosition, out hitInfo, delPosition.magnitude, layerMask.value))
+            if (Physics.SphereCast(previousPosition, sphereRadius, deltaPosition, out hitInfo, deltaPosition.magnitude, layerMask.value))
             {
                 haveHit = true;
             }

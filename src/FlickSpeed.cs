@@ -54,17 +54,17 @@ public class FlickSpeed
 	
 	int getBufferLength()
 	{
-		int length = headIndex - tailIndex;
+		int count = headIndex - tailIndex;
 		if(tailIndex > headIndex)
 		{
-			length = headIndex + this.length - tailIndex;
+			count = headIndex + this.length - tailIndex;
 		}
-		if(length < 1)
+		if(count < 1)
 		{
 			Debug.LogError("error calc in value smooth Queue Buffer");
-			length = 1;	
+			count = 1;	
 		}
-		return length;
+		return count;
 	}
 	
 	public void update(float deltaMove, float deltaTime)
@@ -89,14 +89,14 @@ public class FlickSpeed
 		// one.
 		while(preAllTimes > smoothTime)
 		{
-			int tmpIndex = nextIndex(tailIndex);
-			if(tmpIndex == headIndex)
+			int nextTailIndex = nextIndex(tailIndex);
+			if(nextTailIndex == headIndex)
 				break;
 			
 			preAllTimes -= deltaTimes[tailIndex];
 			preAllMoves -= deltaMoves[tailIndex];
 			
-			tailIndex = tmpIndex;
+			tailIndex = nextTailIndex;
 		}
 	}
 	

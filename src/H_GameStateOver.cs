@@ -42,9 +42,9 @@ public class H_GameStateOver : State<H_GameStateController>
         MonoInstance<H_ZombieCreator>.instance.destroyAll();
         // Every second game over shows an extra small full-screen ad, then the counter restarts
         // from zero.
-        int value = GameController.gameOverCount + 1;
+        int newGameOverCount = GameController.gameOverCount + 1;
         Adunion4Unity.Instance.ShowFullScreenAd("15");
-        GameController.gameOverCount = value;
+        GameController.gameOverCount = newGameOverCount;
         if (GameController.gameOverCount >= 2)
         {
             GameController.gameOverCount = 0;
@@ -176,7 +176,7 @@ public class H_GameStateOver : State<H_GameStateController>
         {
             // A tap counts only when a press that started during this state is released, so a
             // press held from play does not skip.
-            bool _isTouchUp = false;
+            bool isTouchUp = false;
             if (Application.platform == RuntimePlatform.Android)
             {
                 if (Input.touchCount > 0)
@@ -190,7 +190,7 @@ public class H_GameStateOver : State<H_GameStateController>
                         if (Input.GetTouch(0).phase == TouchPhase.Canceled
                             || Input.GetTouch(0).phase == TouchPhase.Ended)
                         {
-                            _isTouchUp = true;
+                            isTouchUp = true;
                         }
                     }
                 }
@@ -203,10 +203,10 @@ public class H_GameStateOver : State<H_GameStateController>
                 }
                 if (Input.GetMouseButtonUp(0) && hasTouchEnter)
                 {
-                    _isTouchUp = true;
+                    isTouchUp = true;
                 }
             }
-            if (_isTouchUp)
+            if (isTouchUp)
             {
                 UIGameComplete.instance.forceShowResult();
                 owner.hasResultAnimOver = true;

@@ -63,11 +63,11 @@ public class H_Gun : MonoInstance<H_Gun>
         bullets = new H_Bullet[bulletCount];
         for (int i = 0; i < bulletCount; i++)
         {
-            GameObject _bullet = Instantiate(bulletPrefab) as GameObject;
-            _bullet.transform.parent = transform;
-            _bullet.transform.localPosition = Vector3.zero;
-            _bullet.SetActiveRecursively(false);
-            bullets[i] = _bullet.GetComponent<H_Bullet>();
+            GameObject bulletObject = Instantiate(bulletPrefab) as GameObject;
+            bulletObject.transform.parent = transform;
+            bulletObject.transform.localPosition = Vector3.zero;
+            bulletObject.SetActiveRecursively(false);
+            bullets[i] = bulletObject.GetComponent<H_Bullet>();
         }
         if (GameController.isPropertyGetFromDataStore)
         {

@@ -33,8 +33,8 @@ public class MyText : UIWidget {
 
     public void setAlpha( float alpha ) {
         initMat();
-        Color color = guiText.material.color;
-        guiText.material.color = new Color( color.r,color.g,color.b,alpha );
+        Color currentColor = guiText.material.color;
+        guiText.material.color = new Color( currentColor.r,currentColor.g,currentColor.b,alpha );
     }
 
     /// <summary>

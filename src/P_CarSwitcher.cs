@@ -23,7 +23,7 @@ public class P_CarSwitcher : P_SwitcherBase {
         swtichTo(currentShow,prefabList[index]);
 	}
 
-    public override void toIndex(int _index,bool needSwtichFeature)
+    public override void toIndex(int _index,bool needSwitchFeature)
     {
         if (index == _index)
         {

@@ -131,7 +131,7 @@ public class P_TransformCamera : MonoInstance<P_TransformCamera>
                         {
                             // Dividing by the screen width makes swipe speed independent of screen
                             // resolution.
-                            updateRotateInput(Input.GetTouch(0).deltaPosition * 40 / (float)Screen.width, deltaTime);
+                            updateRotateInput(Input.GetTouch(0).deltaPosition * 40 / Screen.width, deltaTime);
                         }
                         else if (Input.touchCount > 1)
                         {
@@ -164,10 +164,10 @@ public class P_TransformCamera : MonoInstance<P_TransformCamera>
                 break;
             case STATE_TO_FEATURE:
                 timeFlag += deltaTime;
-                float value = curveHelper.evaluate(timeFlag);
-                transform.position = Vector3.Slerp(normalPos, featurePos, value);
-                transform.rotation = Quaternion.Slerp(normalRotation, featureRotation, value);
-                blurMat.color = blurMat.color.setAlpha(Mathf.Lerp(0, 1, value));
+                float toFeatureProgress = curveHelper.evaluate(timeFlag);
+                transform.position = Vector3.Slerp(normalPos, featurePos, toFeatureProgress);
+                transform.rotation = Quaternion.Slerp(normalRotation, featureRotation, toFeatureProgress);
+                blurMat.color = blurMat.color.setAlpha(Mathf.Lerp(0, 1, toFeatureProgress));
                 // Relies on the curve having reached its end by t = 1.
                 if (timeFlag > 1)
                 {
@@ -176,10 +176,10 @@ public class P_TransformCamera : MonoInstance<P_TransformCamera>
                 break;
             case STATE_TO_NORMAL:
                 timeFlag += deltaTime;
-                float value2 = curveHelper.evaluate(timeFlag);
-                transform.position = Vector3.Slerp(featurePos, normalPos, value2);
-                transform.rotation = Quaternion.Slerp(featureRotation, normalRotation, value2);
-                blurMat.color = blurMat.color.setAlpha(Mathf.Lerp(1, 0, value2));
+                float toNormalProgress = curveHelper.evaluate(timeFlag);
+                transform.position = Vector3.Slerp(featurePos, normalPos, toNormalProgress);
+                transform.rotation = Quaternion.Slerp(featureRotation, normalRotation, toNormalProgress);
+                blurMat.color = blurMat.color.setAlpha(Mathf.Lerp(1, 0, toNormalProgress));
                 if (timeFlag > 1)
                 {
                     state = STATE_NORMAL;
@@ -262,10 +262,10 @@ public class P_TransformCamera : MonoInstance<P_TransformCamera>
         return state == STATE_NORMAL || state == STATE_FEATURE;
     }
 
-    public void toNextFeature(Vector3 pos, Quaternion q)
+    public void toNextFeature(Vector3 pos, Quaternion rotation)
     {
         featurePos = pos;
-        // Keeps the current rotation; the q argument is not used.
+        // Keeps the current rotation; the rotation argument is not used.
         featureRotation = transform.rotation;
         isSmoothToNextFeature = true;
         smoothToNextFeatureTimeFlag = 0;

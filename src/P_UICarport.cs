@@ -88,8 +88,7 @@ public class P_UICarport : UIBase
 
     void refreshCanBuy()
     {
-        int canBuyCount = 0;
-        canBuyCount = getCanBuyNum(GameData.boughtCarList, GameController.carMissionLockList, GameData.unlockedMission);
+        int canBuyCount = getCanBuyNum(GameData.boughtCarList, GameController.carMissionLockList, GameData.unlockedMission);
         // A zero count hides the badge, but nothing here makes it visible again when the count
         // later rises.
         if (canBuyCount > 0)

@@ -7,7 +7,7 @@ public class P_UIVideoCheckDialog : UIDialogBase
 {
 
     public P_UIVideoCheckDialogGetter uiGetter;
-    private MyButton.ButtonEvent cancelEvent;
+    private MyButton.ButtonEvent okEvent;
 
 
     public static P_UIVideoCheckDialog instance;
@@ -44,9 +44,9 @@ public class P_UIVideoCheckDialog : UIDialogBase
     {
         base.onButtonClick(bt);
         // The stored callback only runs for the OK button.
-        if (bt == uiGetter.btOk && cancelEvent != null)
+        if (bt == uiGetter.btOk && okEvent != null)
         {
-            cancelEvent(bt);
+            okEvent(bt);
         }
     }
 
@@ -57,7 +57,7 @@ public class P_UIVideoCheckDialog : UIDialogBase
 
     public void showDialog(MyButton.ButtonEvent e)
     {
-        cancelEvent = e;
+        okEvent = e;
         MonoInstance<UISwitcher>.instance.changeUI(this);
     }
 

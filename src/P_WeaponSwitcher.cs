@@ -33,7 +33,7 @@ public class P_WeaponSwitcher : P_SwitcherBase
 
     }
 
-    public override void toIndex(int _index, bool needSwtichFeature)
+    public override void toIndex(int _index, bool needSwitchFeature)
     {
         // Asking for the index already shown does nothing, so no sound plays and the camera does
         // not move.
@@ -41,7 +41,7 @@ public class P_WeaponSwitcher : P_SwitcherBase
         {
             return;
         }
-        if (needSwtichFeature)
+        if (needSwitchFeature)
         {
             Renderer currentRenderer = currentShow.GetComponentInChildren<Renderer>();
             if (currentRenderer != null)
@@ -60,7 +60,7 @@ public class P_WeaponSwitcher : P_SwitcherBase
         index = _index;
         swtichTo(currentShow, prefabList[index]);
        MonoInstance<AudioController>.instance.play(AudioType.SWITCH_WEAPON);
-        if (needSwtichFeature)
+        if (needSwitchFeature)
         {
             Renderer renderer = currentShow.GetComponentInChildren<Renderer>();
             if (renderer != null)

@@ -7,7 +7,7 @@ using UnityEngine;
 public class Radar : MonoInstance<Radar>
 {
 	private float warningDistance;
-	private float sqrWarnigDistance;
+	private float sqrWarningDistance;
 	public const float zombieNearCarDistance = 4f;
 
 	private float minDistance = 0.1f;
@@ -48,7 +48,7 @@ public class Radar : MonoInstance<Radar>
 		
 		// Scales the left pivot's x by the screen aspect relative to 5:3, so on a 5:3 screen it
 		// stays put and on 16:9 it moves out by about 1.067x.
-		leftPivot.localPosition = new Vector3(leftPivot.localPosition.x * (float)Screen.width / Screen.height / (5f/3f), 0, 0);
+		leftPivot.localPosition = new Vector3(leftPivot.localPosition.x * Screen.width / Screen.height / (5f/3f), 0, 0);
 		
 		// Hides the radar when it wakes, so show() has to be called before anything appears.
 		hide();
@@ -79,7 +79,7 @@ public class Radar : MonoInstance<Radar>
 		// Squared distances are measured from the car's centre, so the zombie near-car margin is
 		// added on top. A range of 20 gives 24 units, or 576 squared.
 		warningDistance = range + zombieNearCarDistance;
-		sqrWarnigDistance = warningDistance * warningDistance;
+		sqrWarningDistance = warningDistance * warningDistance;
 	}
 	
 	private void Update()
@@ -133,17 +133,17 @@ public class Radar : MonoInstance<Radar>
 		if(currentZombie == null)
 			return;
 		
-		float toCarDis = currentZombie.getPos().sqrMagnitude;
+		float sqrDistanceToCar = currentZombie.getPos().sqrMagnitude;
 		// The direction enum value is used as an array index, so it must stay below the slot
 		// count.
-		int index = (int)(currentZombie.creator.toCarDirection);
-		if(toCarDis < minSqrDistances[index])
+		int dirIndex = (int)(currentZombie.creator.toCarDirection);
+		if(sqrDistanceToCar < minSqrDistances[dirIndex])
 		{
-			minSqrDistances[index] = toCarDis;
-			zombies[index] = currentZombie;
+			minSqrDistances[dirIndex] = sqrDistanceToCar;
+			zombies[dirIndex] = currentZombie;
 			// A slot whose nearest zombie is on the radar clears its "coming" flag, so a flag only
 			// stays lit for directions with zombies outside the range.
-			dirComingFlags[index] = false;
+			dirComingFlags[dirIndex] = false;
 		}
 	}
 	
@@ -156,9 +156,9 @@ public class Radar : MonoInstance<Radar>
 			L2Zombies[i] = null;
 			L3Zombies[i] = null;
 			// Seeding with the squared warning range makes anything farther count as absent.
-			L1MinSqrDistance[i] = sqrWarnigDistance;
-			L2MinSqrDistance[i] = sqrWarnigDistance;
-			L3MinSqrDistance[i] = sqrWarnigDistance;
+			L1MinSqrDistance[i] = sqrWarningDistance;
+			L2MinSqrDistance[i] = sqrWarningDistance;
+			L3MinSqrDistance[i] = sqrWarningDistance;
 			dirComingFlags[i] = false;
 		}
 		
@@ -176,18 +176,18 @@ public class Radar : MonoInstance<Radar>
 		
 		for(int i = 0; i < ZombieListGetter.instance.currentZombies.Count; ++i)
 		{
-			Zombie z = ZombieListGetter.instance.currentZombies[i];
-			if(z.type == ObjectType.ZOMBIE_L1)
+			Zombie zombie = ZombieListGetter.instance.currentZombies[i];
+			if(zombie.type == ObjectType.ZOMBIE_L1)
 			{
-				getMinDistanceZombie(L1Zombies, L1MinSqrDistance, z);
+				getMinDistanceZombie(L1Zombies, L1MinSqrDistance, zombie);
 			}
-			else if(z.type == ObjectType.ZOMBIE_L2)
+			else if(zombie.type == ObjectType.ZOMBIE_L2)
 			{
-				getMinDistanceZombie(L2Zombies, L2MinSqrDistance, z);
+				getMinDistanceZombie(L2Zombies, L2MinSqrDistance, zombie);
 			}
 			else
 			{
-				getMinDistanceZombie(L3Zombies, L3MinSqrDistance, z);
+				getMinDistanceZombie(L3Zombies, L3MinSqrDistance, zombie);
 			}
 		}
 		
@@ -227,10 +227,10 @@ public class Radar : MonoInstance<Radar>
 				}
 			}
 			
-			float dis = nearZombie.getPos().magnitude;
+			float distance = nearZombie.getPos().magnitude;
 			// Maps distance onto 0..1 between the near-car margin and the warning distance. For
 			// example, with a range of 24, a distance of 14 gives (14-4)/20 = 0.5.
-			float normalizedDis = (dis - zombieNearCarDistance) / (warningDistance - zombieNearCarDistance);
+			float normalizedDis = (distance - zombieNearCarDistance) / (warningDistance - zombieNearCarDistance);
 			normalizedDis = Mathf.Clamp01(normalizedDis);
 			
 			

@@ -138,11 +138,11 @@ public class RotateTable : MonoBehaviour
 			{
 				if(Input.touchCount > 0)
 				{
-					Touch firstT = Input.GetTouch(0);
-					if(firstT.phase == TouchPhase.Began)
+					Touch firstTouch = Input.GetTouch(0);
+					if(firstTouch.phase == TouchPhase.Began)
 					{
 						isAnyTouch = true;
-						touchPos = firstT.position;
+						touchPos = firstTouch.position;
 					}
 				}
 			}
@@ -184,21 +184,21 @@ public class RotateTable : MonoBehaviour
 				}
 				else
 				{
-					float normalizedSpeed = mCurveTimeAngle.evaluate(timeFlag / maxTotalTime);
-					normalizedSpeed = Mathf.Clamp01(normalizedSpeed);
-					float angle = normalizedSpeed * maxTotalAngle;
+					float normalizedAngle = mCurveTimeAngle.evaluate(timeFlag / maxTotalTime);
+					normalizedAngle = Mathf.Clamp01(normalizedAngle);
+					float angle = normalizedAngle * maxTotalAngle;
 					
 					angle *= sign;
 					tableHolder.localEulerAngles = new Vector3(0, lerpTotalAngle - angle + startAngle ,0);
 					
 					MonoInstance<AudioController>.instance.audioRotateTable.pitch = 
-						normalizedSpeed + 0.3f;
+						normalizedAngle + 0.3f;
 				}
 			}
 			else
 			{
 				//以指数方式减速,
-				float s = speed;
+				float previousSpeed = speed;
 				if(Mathf.Abs(speed) > 100f)
 				{
 					// Above 100 deg/s the speed decays by half per second. Below that it drops by
@@ -210,7 +210,7 @@ public class RotateTable : MonoBehaviour
 					accelerate = -(speed / Mathf.Abs(speed)) * 50f;
 				}
 				speed += accelerate * Time.deltaTime;
-				if((s * speed) < 0)
+				if((previousSpeed * speed) < 0)
 				{
 					setState(State.STOP);
 					if(rotateEndEvent != null)
@@ -232,18 +232,18 @@ public class RotateTable : MonoBehaviour
 			//有可能每个平台的触摸点不一样
 			
 			bool isAnyTouch = false;
-			bool isFinger = false;
+			bool isReleased = false;
 			Vector2 currentTouchPos = Vector2.zero;
 			if(Application.platform == RuntimePlatform.Android)
 			{
 				if(Input.touchCount > 0)
 				{
 					isAnyTouch = true;
-					Touch firstT = Input.GetTouch(0);
-					currentTouchPos = firstT.position;
-					if(firstT.phase == TouchPhase.Ended || firstT.phase == TouchPhase.Canceled)
+					Touch firstTouch = Input.GetTouch(0);
+					currentTouchPos = firstTouch.position;
+					if(firstTouch.phase == TouchPhase.Ended || firstTouch.phase == TouchPhase.Canceled)
 					{
-						isFinger = true;
+						isReleased = true;
 					}
 				}
 			}
@@ -253,7 +253,7 @@ public class RotateTable : MonoBehaviour
 				currentTouchPos = Input.mousePosition;
 				if(Input.GetMouseButtonUp(0))
 				{
-					isFinger = true;
+					isReleased = true;
 				}
 			}
 			
@@ -271,12 +271,12 @@ public class RotateTable : MonoBehaviour
 				{
 					Vector2 direction = currentTouchPos - preTouchPos;
 					Vector2 twoPointDirection = sceenCenter - preTouchPos;
-					int sign = 1;
+					int dragSign = 1;
 					if(MathHelper.isDirectionAtDirecitonRight(twoPointDirection,direction))
-						sign = -1;
+						dragSign = -1;
 					// Outside the radius, the drag length is taken as arc length. For example, a
 					// drag equal to the circumference gives 360 degrees.
-					deltaAngle = direction.magnitude / cicleLength * 360f * sign;
+					deltaAngle = direction.magnitude / cicleLength * 360f * dragSign;
 				}
 				else
 				{
@@ -311,7 +311,7 @@ public class RotateTable : MonoBehaviour
 				//置入滑动速度队列
 				flickSpeedQueue.update(deltaAngle, Time.deltaTime);
 				
-				if(isFinger)
+				if(isReleased)
 				{
 					//计算速度
 					speed = flickSpeedQueue.getSpeed();

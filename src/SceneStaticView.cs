@@ -17,10 +17,10 @@ public class SceneStaticView : MonoBehaviour
 			ojs = new GameObject[posList.Length];
 			for(int i = 0; i < ojs.Length; ++i)
 			{
-				GameObject tmp = Instantiate(prefab) as GameObject;
-				ojs[i] = tmp; 
-				tmp.transform.parent = posList[i];
-				tmp.transform.localPosition = Vector3.zero;
+				GameObject decoration = Instantiate(prefab) as GameObject;
+				ojs[i] = decoration; 
+				decoration.transform.parent = posList[i];
+				decoration.transform.localPosition = Vector3.zero;
 			}
 		}
 	}

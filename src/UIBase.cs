@@ -203,7 +203,7 @@ public class UIBase : MonoBehaviour {
 
     public virtual void showImp() {
         if( internalGetUIGetter() == null ) {
-            float start = Time.realtimeSinceStartup;
+            float loadStartTime = Time.realtimeSinceStartup;
             if( GameController.isLog ) {
                 Debug.Log( "#" + name + " load# start time:" + Time.realtimeSinceStartup );
             }
@@ -211,7 +211,7 @@ public class UIBase : MonoBehaviour {
             internalCreateUI();
 
             if( GameController.isLog ) {
-                Debug.Log( "#" + name + " load# end time:" + Time.realtimeSinceStartup + " | load time:" + (Time.realtimeSinceStartup - start) );
+                Debug.Log( "#" + name + " load# end time:" + Time.realtimeSinceStartup + " | load time:" + (Time.realtimeSinceStartup - loadStartTime) );
             }
 
             if( internalGetUIGetter() == null ) {

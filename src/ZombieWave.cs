@@ -232,7 +232,7 @@ public class ZombieWave : MonoInstance<ZombieWave>
 
         foreach (Zombie zombie in MonoInstance<ZombieListGetter>.instance.getAllZombies())
         {
-            if ((int)zombie.type == 0)
+            if (zombie.type == ObjectType.ZOMBIE_L1)
             {
                 amounts[(int) zombie.creator.toCarDirection]++;
             }
